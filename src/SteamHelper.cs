@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SteamHelper : MonoBehaviour
+{
+	public static bool steam;
+	public bool wantSteam;
+
+}

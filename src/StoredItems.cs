@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class StoredItems : MonoBehaviour {
+
+	public bool[] items;
+	public GameObject[] theitem;
+}
