@@ -872,7 +872,7 @@ public class InterAction : MonoBehaviour {
 		}
 		hit.transform.GetComponent<Life>().lives = 999;
 		hit.transform.GetComponent<Collider>().enabled = false;
-		cam.transform.parent.GetComponent<vp_FPSController>().motorAdd += 0.0002f;
+		InterAction.motorAdd += 0.0002f;
 		yield return new WaitForSeconds(0.01f);
 		if (hit.transform.tag == "Interact") {
 			hit.transform.GetComponent<AudioSource>().Play();

@@ -1,0 +1,389 @@
+// Stand-in for the Unity engine (not Unity's code): a plain physics. Colliders are boxes or spheres in their
+// transform's space; raycasts, sphere casts and overlaps; trigger Enter/Stay/Exit each fixed step;
+// CharacterController.Move stops at colliders; rigidbodies fall, move and raise OnCollisionEnter; NavMeshAgent
+// walks straight to its destination.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using StandIn;
+
+namespace UnityEngine {
+
+public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
+[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+
+public class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
+
+public class Collider : Component {
+	public bool isTrigger;
+	public PhysicMaterial material, sharedMaterial;
+	public bool enabled { get => enabledField; set => enabledField = value; }
+	internal override bool IsEnabled => enabledField;
+	internal virtual Vector3 LocalCenter => Vector3.zero;
+	internal virtual Vector3 LocalSize => Vector3.one;
+	internal bool Live => alive && enabledField && go.activeInHierarchy;
+	public Rigidbody attachedRigidbody { get { for (Transform t = transform; t != null; t = t.parentTr) { var r = t.go.GetComponent<Rigidbody>(); if (r) return r; } return null; } }
+	public Rigidbody rigidbody => GetComponent<Rigidbody>();
+	public Bounds bounds {
+		get {
+			Vector3 c = LocalCenter, h = LocalSize * 0.5f, min = Vector3.one * float.MaxValue, max = Vector3.one * float.MinValue;
+			for (int i = 0; i < 8; i++) {
+				Vector3 p = transform.TransformPoint(c + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z));
+				min = Vector3.Min(min, p); max = Vector3.Max(max, p);
+			}
+			return new Bounds((min + max) * 0.5f, max - min);
+		}
+	}
+	internal virtual bool Cast(Vector3 o, Vector3 d, float radius, out float dist, out Vector3 normal) {
+		Vector3 lo = transform.InverseTransformPoint(o), ld = transform.InverseTransformPoint(o + d) - lo;
+		Vector3 s = transform.lossyScale;
+		Vector3 grow = new Vector3(radius / Mathf.Max(Mathf.Abs(s.x), 1e-6f), radius / Mathf.Max(Mathf.Abs(s.y), 1e-6f), radius / Mathf.Max(Mathf.Abs(s.z), 1e-6f));
+		Vector3 min = LocalCenter - LocalSize * 0.5f - grow, max = LocalCenter + LocalSize * 0.5f + grow;
+		float tmin = float.MinValue, tmax = float.MaxValue; int axis = -1; float sign = 0;
+		dist = 0; normal = Vector3.zero;
+		for (int i = 0; i < 3; i++) {
+			if (Mathf.Abs(ld[i]) < 1e-9f) { if (lo[i] < min[i] || lo[i] > max[i]) return false; continue; }
+			float t1 = (min[i] - lo[i]) / ld[i], t2 = (max[i] - lo[i]) / ld[i];
+			float sg = -1; if (t1 > t2) { float x = t1; t1 = t2; t2 = x; sg = 1; }
+			if (t1 > tmin) { tmin = t1; axis = i; sign = sg; }
+			if (t2 < tmax) tmax = t2;
+			if (tmin > tmax) return false;
+		}
+		if (axis < 0 || tmin < 0) return false;
+		dist = tmin;
+		Vector3 ln = Vector3.zero; ln[axis] = sign;
+		normal = (transform.rotation * new Vector3(ln.x / s.x, ln.y / s.y, ln.z / s.z)).normalized;
+		return true;
+	}
+	public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
+		hitInfo = default(RaycastHit);
+		if (!Live || !Cast(ray.origin, ray.direction, 0, out float d, out Vector3 n) || d > maxDistance) return false;
+		hitInfo = new RaycastHit { point = ray.GetPoint(d), distance = d, normal = n, collider = this };
+		return true;
+	}
+	public Vector3 ClosestPointOnBounds(Vector3 p) => bounds.ClosestPoint(p);
+}
+
+public class BoxCollider : Collider {
+	public Vector3 center = Vector3.zero, size = Vector3.one;
+	internal override Vector3 LocalCenter => center;
+	internal override Vector3 LocalSize => size;
+}
+public class MeshCollider : Collider {
+	public bool convex;
+	public Mesh sharedMesh;
+}
+public class Mesh : Object { public Bounds bounds = new Bounds(Vector3.zero, Vector3.one); }
+public class SphereCollider : Collider {
+	public Vector3 center = Vector3.zero;
+	public float radius = 0.5f;
+	internal override Vector3 LocalCenter => center;
+	internal override Vector3 LocalSize => Vector3.one * radius * 2;
+	internal override bool Cast(Vector3 o, Vector3 d, float extra, out float dist, out Vector3 normal) {
+		Vector3 s = transform.lossyScale, c = transform.TransformPoint(center);
+		float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))) + extra;
+		Vector3 oc = o - c; float b = Vector3.Dot(oc, d), q = oc.sqrMagnitude - r * r, disc = b * b - q;
+		dist = 0; normal = Vector3.zero;
+		if (q < 0 || disc < 0) return false;
+		dist = -b - Mathf.Sqrt(disc);
+		if (dist < 0) return false;
+		normal = (o + d * dist - c).normalized;
+		return true;
+	}
+}
+public class CapsuleCollider : Collider {
+	public Vector3 center = Vector3.zero;
+	public float radius = 0.5f, height = 2f;
+	public int direction = 1;
+	internal override Vector3 LocalCenter => center;
+	internal override Vector3 LocalSize { get { Vector3 v = Vector3.one * radius * 2; v[direction] = Mathf.Max(height, radius * 2); return v; } }
+}
+
+public struct RaycastHit {
+	public Vector3 point, normal;
+	public float distance;
+	public Collider collider;
+	public Transform transform => collider ? collider.transform : null;
+	public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
+}
+
+public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
+
+public class Collision {
+	public Collider collider;
+	public Vector3 relativeVelocity;
+	public ContactPoint[] contacts = new ContactPoint[0];
+	public GameObject gameObject => collider ? collider.gameObject : null;
+	public Transform transform => collider ? collider.transform : null;
+	public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
+}
+
+public class ControllerColliderHit {
+	public CharacterController controller;
+	public Collider collider;
+	public Vector3 point, normal, moveDirection;
+	public float moveLength;
+	public GameObject gameObject => collider ? collider.gameObject : null;
+	public Transform transform => collider ? collider.transform : null;
+	public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
+}
+
+public class Rigidbody : Component {
+	public Vector3 velocity, angularVelocity;
+	public float mass = 1, drag, angularDrag = 0.05f, sleepThreshold = 0.005f, maxAngularVelocity = 7;
+	public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
+	public RigidbodyConstraints constraints;
+	public RigidbodyInterpolation interpolation;
+	public CollisionDetectionMode collisionDetectionMode;
+	public Vector3 centerOfMass;
+	public Vector3 position { get => transform.position; set => transform.position = value; }
+	public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
+	public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+	public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
+	public void AddForce(Vector3 f, ForceMode mode) {
+		if (isKinematic) return;
+		switch (mode) {
+			case ForceMode.Force: velocity += f * (Time.fixedDeltaTime / Mathf.Max(mass, 1e-6f)); break;
+			case ForceMode.Acceleration: velocity += f * Time.fixedDeltaTime; break;
+			case ForceMode.Impulse: velocity += f / Mathf.Max(mass, 1e-6f); break;
+			default: velocity += f; break;
+		}
+	}
+	public void AddRelativeForce(Vector3 f, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(f), mode); }
+	public void AddTorque(Vector3 t, ForceMode mode = ForceMode.Force) { if (!isKinematic) angularVelocity += mode == ForceMode.Force ? t * (Time.fixedDeltaTime / Mathf.Max(mass, 1e-6f)) : t; }
+	public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
+	public void AddRelativeTorque(Vector3 t, ForceMode mode = ForceMode.Force) { AddTorque(transform.TransformDirection(t), mode); }
+	public void AddForceAtPosition(Vector3 f, Vector3 position, ForceMode mode = ForceMode.Force) { AddForce(f, mode); AddTorque(Vector3.Cross(position - transform.position, f), mode); }
+	public void AddExplosionForce(float force, Vector3 pos, float radius, float upwards = 0, ForceMode mode = ForceMode.Force) {
+		Vector3 d = transform.position - pos; float dist = d.magnitude;
+		if (radius > 0 && dist > radius) return;
+		float k = radius > 0 ? 1 - dist / radius : 1;
+		AddForce((d.normalized + Vector3.up * upwards).normalized * force * k, mode == ForceMode.Force ? ForceMode.Impulse : mode);
+	}
+	public void MovePosition(Vector3 p) { transform.position = p; }
+	public void MoveRotation(Quaternion r) { transform.rotation = r; }
+	public void WakeUp() { }
+	public void Sleep() { velocity = angularVelocity = Vector3.zero; }
+	public bool IsSleeping() => velocity == Vector3.zero;
+}
+
+public class CharacterController : Collider {
+	public float height = 2f, radius = 0.5f, stepOffset = 0.3f, slopeLimit = 45f, skinWidth = 0.08f, minMoveDistance;
+	public Vector3 center;
+	public bool detectCollisions = true;
+	[NonSerialized] public bool isGrounded;
+	[NonSerialized] public CollisionFlags collisionFlags;
+	[NonSerialized] Vector3 vel;
+	public Vector3 velocity => vel;
+	internal override Vector3 LocalCenter => center;
+	internal override Vector3 LocalSize => new Vector3(radius * 2, Mathf.Max(height, radius * 2), radius * 2);
+	public CollisionFlags SimpleMove(Vector3 speed) { return Move((speed + Physics.gravity) * Time.deltaTime); }
+	public CollisionFlags Move(Vector3 motion) {
+		Vector3 start = transform.position;
+		var hits = Physics.MoveBody(this, transform, motion, out collisionFlags);
+		isGrounded = (collisionFlags & CollisionFlags.Below) != 0;
+		vel = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
+		foreach (var h in hits) {
+			var hit = new ControllerColliderHit { controller = this, collider = h.Key, normal = h.Value, point = h.Key.ClosestPointOnBounds(transform.position), moveDirection = motion.normalized, moveLength = motion.magnitude };
+			gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.DontRequireReceiver);
+		}
+		return collisionFlags;
+	}
+}
+
+public static class Physics {
+	public const int DefaultRaycastLayers = ~(1 << 2), AllLayers = ~0, IgnoreRaycastLayer = 1 << 2;
+	public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+	public static bool queriesHitTriggers { get; set; } = true;
+	static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
+	static HashSet<(Collider, Collider)> triggerPairs = new HashSet<(Collider, Collider)>();
+	static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
+	internal static void ResetState() { ignored.Clear(); triggerPairs.Clear(); contacts.Clear(); gravity = new Vector3(0, -9.81f, 0); }
+
+	internal static List<Collider> Colliders() {
+		var list = new List<Collider>();
+		foreach (var g in World.Objects) if (g.activeInHierarchy) foreach (var c in g.components) if (c is Collider col && col.Live) list.Add(col);
+		return list;
+	}
+	static bool InMask(Collider c, int mask) => (mask & (1 << c.gameObject.layer)) != 0;
+	static bool QueryTrigger(Collider c, QueryTriggerInteraction q) => !c.isTrigger || q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+
+	public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) =>
+		Cast(origin, direction, 0, maxDistance, layerMask, q).ToArray();
+	public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => RaycastAll(ray.origin, ray.direction, maxDistance, layerMask);
+	static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float radius, float maxDistance, int layerMask, QueryTriggerInteraction q) {
+		var hits = new List<RaycastHit>();
+		Vector3 d = direction.normalized;
+		if (d == Vector3.zero) return hits;
+		foreach (var c in Colliders()) {
+			if (!InMask(c, layerMask) || !QueryTrigger(c, q)) continue;
+			if (c.Cast(origin, d, radius, out float dist, out Vector3 n) && dist <= maxDistance)
+				hits.Add(new RaycastHit { point = origin + d * dist - n * radius, distance = dist, normal = n, collider = c });
+		}
+		hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+		return hits;
+	}
+	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) {
+		var hits = Cast(origin, direction, 0, maxDistance, layerMask, q);
+		hitInfo = hits.FirstOrDefault();
+		return hits.Count > 0;
+	}
+	public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(origin, direction, out _, maxDistance, layerMask, q);
+	public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, q);
+	public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(ray.origin, ray.direction, out _, maxDistance, layerMask, q);
+	public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, (end - start).magnitude, layerMask);
+	public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
+	public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) {
+		var hits = Cast(origin, direction, radius, maxDistance, layerMask, q);
+		hitInfo = hits.FirstOrDefault();
+		return hits.Count > 0;
+	}
+	public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, layerMask);
+	public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) =>
+		Colliders().Where(c => InMask(c, layerMask) && QueryTrigger(c, q) && Distance(c, position) <= radius).ToArray();
+	static float Distance(Collider c, Vector3 p) {
+		if (c is SphereCollider s) { Vector3 sc = s.transform.lossyScale; return Mathf.Max(0, Vector3.Distance(p, s.transform.TransformPoint(s.center)) - s.radius * Mathf.Max(Mathf.Abs(sc.x), Mathf.Max(Mathf.Abs(sc.y), Mathf.Abs(sc.z)))); }
+		return Vector3.Distance(c.bounds.ClosestPoint(p), p);
+	}
+	public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) {
+		if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); } else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
+	}
+	public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { }
+	static bool Overlap(Bounds a, Bounds b, float eps) =>
+		a.min.x < b.max.x - eps && a.max.x > b.min.x + eps && a.min.y < b.max.y - eps && a.max.y > b.min.y + eps && a.min.z < b.max.z - eps && a.max.z > b.min.z + eps;
+
+	// Moves a body axis by axis, stopping at solid colliders that are not part of it; returns what it met.
+	internal static List<KeyValuePair<Collider, Vector3>> MoveBody(Component body, Transform tr, Vector3 motion, out CollisionFlags flags) {
+		flags = CollisionFlags.None;
+		var met = new List<KeyValuePair<Collider, Vector3>>();
+		var own = tr.go.GetComponentsInChildren<Collider>().Where(c => c.Live && !c.isTrigger).ToList();
+		if (own.Count == 0) { tr.position += motion; return met; }
+		var solids = Colliders().Where(c => !c.isTrigger && !c.transform.IsChildOf(tr) && !own.Any(o => ignored.Contains((o, c)))).ToList();
+		foreach (int axis in new[] { 0, 2, 1 }) {
+			float d = motion[axis];
+			if (d == 0) continue;
+			var before = Union(own);
+			var already = new HashSet<Collider>(solids.Where(s => Overlap(before, s.bounds, 1e-4f)));
+			Vector3 step = Vector3.zero; step[axis] = d;
+			tr.position += step;
+			var after = Union(own);
+			float back = 0; Collider hit = null;
+			foreach (var s in solids) {
+				if (already.Contains(s)) continue;
+				Bounds b = s.bounds;
+				if (!Overlap(after, b, 1e-4f)) continue;
+				float push = d > 0 ? b.min[axis] - after.max[axis] : b.max[axis] - after.min[axis];
+				if (Mathf.Abs(push) > Mathf.Abs(back)) { back = push; hit = s; }
+				Vector3 n = Vector3.zero; n[axis] = d > 0 ? -1 : 1;
+				met.Add(new KeyValuePair<Collider, Vector3>(s, n));
+			}
+			if (hit != null) {
+				Vector3 fix = Vector3.zero; fix[axis] = back; tr.position += fix;
+				flags |= axis == 1 ? (d < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
+			}
+		}
+		return met;
+	}
+	static Bounds Union(List<Collider> cs) {
+		Vector3 min = Vector3.one * float.MaxValue, max = Vector3.one * float.MinValue;
+		foreach (var c in cs) { Bounds b = c.bounds; min = Vector3.Min(min, b.min); max = Vector3.Max(max, b.max); }
+		return new Bounds((min + max) * 0.5f, max - min);
+	}
+
+	internal static void Step(float dt) {
+		var newContacts = new HashSet<(Collider, Collider)>();
+		foreach (var g in World.Objects.Where(o => o.activeInHierarchy).ToArray()) {
+			var rb = g.GetComponent<Rigidbody>();
+			if (!rb || rb.isKinematic) continue;
+			if (rb.useGravity) rb.velocity += gravity * dt;
+			if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1 - rb.drag * dt);
+			var c = rb.constraints;
+			if ((c & RigidbodyConstraints.FreezePositionX) != 0) rb.velocity = new Vector3(0, rb.velocity.y, rb.velocity.z);
+			if ((c & RigidbodyConstraints.FreezePositionY) != 0) rb.velocity = new Vector3(rb.velocity.x, 0, rb.velocity.z);
+			if ((c & RigidbodyConstraints.FreezePositionZ) != 0) rb.velocity = new Vector3(rb.velocity.x, rb.velocity.y, 0);
+			if (rb.angularVelocity != Vector3.zero && !rb.freezeRotation && (c & RigidbodyConstraints.FreezeRotation) != RigidbodyConstraints.FreezeRotation)
+				rb.transform.rotation = Quaternion.AngleAxis(rb.angularVelocity.magnitude * Mathf.Rad2Deg * dt, rb.angularVelocity) * rb.transform.rotation;
+			Vector3 v = rb.velocity;
+			var met = MoveBody(rb, rb.transform, v * dt, out _);
+			foreach (var m in met) {
+				Vector3 n = m.Value;
+				for (int i = 0; i < 3; i++) if (n[i] != 0) { Vector3 nv = rb.velocity; nv[i] = 0; rb.velocity = nv; }
+				var mine = rb.GetComponentsInChildren<Collider>().FirstOrDefault(x => x.Live && !x.isTrigger);
+				if (mine == null) continue;
+				newContacts.Add((mine, m.Key));
+				if (contacts.Contains((mine, m.Key))) continue;
+				Vector3 other = m.Key.attachedRigidbody ? m.Key.attachedRigidbody.velocity : Vector3.zero;
+				rb.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = m.Key, relativeVelocity = other - v, contacts = new[] { new ContactPoint { normal = n, thisCollider = mine, otherCollider = m.Key } } }, SendMessageOptions.DontRequireReceiver);
+				m.Key.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = mine, relativeVelocity = v - other, contacts = new[] { new ContactPoint { normal = -n, thisCollider = m.Key, otherCollider = mine } } }, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+		contacts = newContacts;
+		Triggers();
+	}
+	static bool Dynamic(Collider c) => c is CharacterController || c.attachedRigidbody;
+	static bool SameBody(Collider a, Collider b) {
+		Rigidbody ra = a.attachedRigidbody;
+		if (ra && ra == b.attachedRigidbody) return true;
+		return a is CharacterController && b.transform.IsChildOf(a.transform);
+	}
+	static void Triggers() {
+		var all = Colliders();
+		var now = new HashSet<(Collider, Collider)>();
+		foreach (var a in all.Where(Dynamic))
+			foreach (var b in all) {
+				if (a == b || !(a.isTrigger || b.isTrigger) || SameBody(a, b) || SameBody(b, a)) continue;
+				if (!Overlap(a.bounds, b.bounds, 0)) continue;
+				var key = a.id < b.id ? (a, b) : (b, a);
+				now.Add(key);
+			}
+		foreach (var p in now) Tell(p, triggerPairs.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
+		foreach (var p in triggerPairs) if (!now.Contains(p) && p.Item1 && p.Item2) Tell(p, "OnTriggerExit");
+		triggerPairs = now;
+	}
+	static void Tell((Collider, Collider) p, string message) {
+		foreach (var (self, other) in new[] { (p.Item1, p.Item2), (p.Item2, p.Item1) }) {
+			if (!self || !other || !self.go.activeInHierarchy) continue;
+			self.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
+			var rb = self.attachedRigidbody;
+			if (rb && rb.gameObject != self.gameObject) rb.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
+}
+
+namespace UnityEngine.AI { }
+namespace UnityEngine {
+public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
+public class NavMeshAgent : Behaviour, IEngineComponent {
+	public float speed = 3.5f, angularSpeed = 120, acceleration = 8, stoppingDistance, radius = 0.5f, height = 2, baseOffset;
+	public bool updateRotation = true, updatePosition = true, autoBraking = true, isStopped;
+	public ObstacleAvoidanceType obstacleAvoidanceType;
+	[NonSerialized] Vector3 dest, vel; [NonSerialized] bool hasDest;
+	public Vector3 destination { get => hasDest ? dest : transform.position; set => SetDestination(value); }
+	public Vector3 velocity { get => vel; set => vel = value; }
+	public bool hasPath => hasDest;
+	public bool pathPending => false;
+	public float remainingDistance => hasDest ? Vector3.Distance(transform.position, dest) : 0;
+	public bool SetDestination(Vector3 target) { dest = target; hasDest = true; return true; }
+	public void ResetPath() { hasDest = false; vel = Vector3.zero; }
+	public void Stop() { isStopped = true; vel = Vector3.zero; }
+	public void Resume() { isStopped = false; }
+	public bool Warp(Vector3 p) { transform.position = p; return true; }
+	void IEngineComponent.ActiveChanged(bool on) { if (!on) vel = Vector3.zero; }
+	void IEngineComponent.Tick() {
+		if (!hasDest || isStopped) { vel = Vector3.zero; return; }
+		Vector3 to = dest - transform.position; float dist = to.magnitude;
+		if (dist <= Mathf.Max(stoppingDistance, 0.01f)) { vel = Vector3.zero; return; }
+		float step = Mathf.Min(speed * Time.deltaTime, dist - stoppingDistance);
+		vel = to / dist * speed;
+		if (updatePosition) transform.position += to / dist * Mathf.Max(step, 0);
+		Vector3 flat = new Vector3(to.x, 0, to.z);
+		if (updateRotation && flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
+	}
+}
+public class NavMeshObstacle : Behaviour { public bool carving; public float radius = 0.5f, height = 2; public Vector3 size = Vector3.one, center; }
+}
