@@ -11,6 +11,10 @@ public static class Runner {
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		World.Out = output;
 		World.Reset(seed);
+		// The host plays the Steam build of the game: achievements reach the Steam stand-in, which
+		// prints them (Steam itself is not signed in). The game's SteamManager would switch this off
+		// on Linux when not started as the game's own program, so no scene holds one.
+		SteamHelper.steam = true;
 		Scenes.Register();
 		World.LoadScene(scene);
 		string line;

@@ -538,8 +538,8 @@ public class Arcade : MonoBehaviour
     {
         zambieCount = 0;
         float cunt = Mathf.Abs(timeBeaten - Time.time);
-        float mi = Mathf.Round((cunt % 3600) / 60);
-        float sec = Mathf.Round((cunt % 3600) % 60);
+        float mi = Mathf.Floor((cunt % 3600) / 60);
+        float sec = Mathf.Floor((cunt % 3600) % 60);
         if (cunt < highScore && !skip)
         {
             canName = true;

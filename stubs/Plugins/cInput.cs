@@ -25,7 +25,7 @@ public static class cInput {
 	// axis -> negative action, positive action
 	static readonly Dictionary<string, string[]> axes = new Dictionary<string, string[]> {
 		{ "Horizontal", new[] { "Move Left", "Move Right" } },
-		{ "Vertical", new[] { "Move Back", "Move Forward" } },
+		{ "Vertical", new[] { "Move Forward", "Move Back" } }, // the game's Vertical is negative forward: both its callers negate it
 	};
 
 	public static bool scanning;

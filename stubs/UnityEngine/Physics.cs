@@ -263,6 +263,16 @@ public static class Physics {
 		var own = tr.go.GetComponentsInChildren<Collider>().Where(c => c.Live && !c.isTrigger).ToList();
 		if (own.Count == 0) { tr.position += motion; return met; }
 		var solids = Colliders().Where(c => !c.isTrigger && !c.transform.IsChildOf(tr) && !own.Any(o => ignored.Contains((o, c)))).ToList();
+		// first out of what the body already sits in (after a change of shape), along the shallowest axis
+		foreach (var s in solids) {
+			Bounds a = Union(own), b = s.bounds;
+			if (!Overlap(a, b, 1e-4f)) continue;
+			Vector3 push = Vector3.zero; float best = float.MaxValue;
+			for (int i = 0; i < 3; i++)
+				foreach (float p in new[] { b.max[i] - a.min[i], b.min[i] - a.max[i] })
+					if (Mathf.Abs(p) < best) { best = Mathf.Abs(p); push = Vector3.zero; push[i] = p; }
+			tr.position += push;
+		}
 		foreach (int axis in new[] { 0, 2, 1 }) {
 			float d = motion[axis];
 			if (d == 0) continue;
