@@ -58,6 +58,9 @@ public class SubtitleManager : MonoBehaviour {
 		for(int i = 0; i < subTextLat.Length; i++){
 			subTextLat[i] = subTextLat[i].Replace("NEWLINE", "\n");
 		}
+		for(int i = 0; i < subTextFr.Length; i++){
+			subTextFr[i] = subTextFr[i].Replace("NEWLINE", "\n");
+		}
 		weaponCam = Camera.main.transform.FindChild("WeaponCamera").GetComponent<Camera>();
 		GetComponent<AudioSource>().clip = voiceClip;
 
@@ -179,6 +182,8 @@ public class SubtitleManager : MonoBehaviour {
 				gt.color = Color.black;
 			}
 			subGUI.color = Color.white;
+		} else if(subText == null) {
+			subText = subTextEng;
 		}
 		if(currentTime != 0 && currentTime != 999){
 			subGUI.text = subText[currentTime - 1];

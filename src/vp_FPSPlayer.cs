@@ -87,12 +87,13 @@ public class vp_FPSPlayer : vp_Component
 		m_Parts = GetComponentsInChildren<vp_Component>(true);
 		m_Weapons = weaponCamera.GetComponentsInChildren<vp_FPSWeapon>(true);
 		System.Array.Sort(m_Weapons, (a, b) => string.CompareOrdinal(a.name, b.name));
-		ShowCurrentWeapon();
 	}
 
 	protected override void Start()
 	{
 		base.Start();
+		// the weapons woke with the scene; only the current one stays out
+		ShowCurrentWeapon();
 		m_WalkAcceleration = m_Controller.MotorAcceleration;
 		weaponCamera.GetComponent<Camera>().enabled = !dontFire;
 	}

@@ -4,13 +4,7 @@ using UnityEngine;
 using Xunit;
 
 public class ArcadeTests {
-	static string Prefs(string key, int value) {
-		string prefs = Play.NewPrefs();
-		System.Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
-		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt(key, value);
-		return prefs;
-	}
+	static string Prefs(string key, int value) => Play.Prefs((key, value));
 	static string Times(int n, string s) => string.Concat(Enumerable.Repeat(s, n));
 	static int Count(string output, string s) => Regex.Matches(output, Regex.Escape(s)).Count;
 
@@ -18,14 +12,27 @@ public class ArcadeTests {
 	[InlineData("Arcade", 0, 2)]
 	[InlineData("ArcadeDay", 3, 15)]
 	public void CabinetGameStartsAtTheSavedDifficultyAndEscapeEndsIt(string scene, int difficulty, int zombies) {
-		Arcade.hasCrown = false;
-		ArcadeInput.isTyping = false;
 		string output = Play.Run(scene, "wait 1\nscreen\npress Escape\nwait 1\nscreen\nclick Play Again\nframes 1\n", Prefs("TheDifficulty", difficulty));
 		Assert.Contains("[screen] TextMesh ArcadeStatus: Wave: 1 Zombies Remaining: " + zombies, output);
 		string end = Play.After(output, "[screen] camera", 1);
 		Assert.Contains("[screen] TextMesh YourScore: You have failed in your quest!", end);
 		Assert.Contains("[sound] dead_scream", output);
 		Assert.Equal(2, Count(output, "[scene] " + scene + "\n"));
+	}
+
+	// The ship's cabinet: the zombies come from the man's south-west (225 degrees: 75 frames of D); he shoots the five
+	// waves, then the king close by, and walks on to its crown; the first win asks for initials (S S S: X; D: the second
+	// letter; W: Y) and adds the time, 40 s, to the table.
+	[Fact]
+	public void ShipCabinetWinAddsTheInitialsAndTheTimeToTheTable() {
+		string shots = "press Mouse0\nwait 0.3\n";
+		string output = Play.Run("Subway", "wait 2.5\ngoto 4 0 6\nlook ArcadeCabinet\npress E\nwait 0.5\nhold D\nframes 75\nrelease D\nwait 13.3\n"
+			+ Times(45, shots) + "wait 4\n" + Times(5, shots) + "hold W\nwait 3\nrelease W\nwait 5\n"
+			+ "press S\npress S\npress S\npress D\npress W\npress Return\nwait 0.1\nscreen\n", Prefs("TheDifficulty", 0));
+		Assert.Equal(50, Count(output, "[sound] zombie_death"));
+		Assert.Contains("[achievement] cheev_king", output);
+		Assert.Contains("[screen] TextMesh YourScore: The King was Defeated!", output);
+		Assert.Contains("[screen] TextMesh YourName: BEST TIMES\\nJD ---- 4:10\\nAK ---- 5:42\\nXY ---- 0:40", output);
 	}
 
 	[Fact]

@@ -14,6 +14,7 @@ public class Ship {
 	public vp_FPSPlayer fps;
 	public PlayerLife life;
 	public Transform enemies;
+	public System.Action late; // run once every area is built (links between areas)
 }
 
 public static partial class Scenes {
@@ -42,6 +43,7 @@ public static partial class Scenes {
 		ShipEnemies(s);
 		ShipArcade(s);
 		ShipEndings(s);
+		s.late?.Invoke();
 	}
 
 	static GUIText Hud(Ship s, string name, string text, float x, float y, bool on = true) {
@@ -55,7 +57,10 @@ public static partial class Scenes {
 		var cc = s.player.Add<CharacterController>(c => { c.height = 1.8f; c.radius = 0.4f; c.center = new Vector3(0, 0.9f, 0); });
 		s.player.Add<vp_FPSController>(c => { c.MotorAcceleration = 0.1f; c.MotorJumpForce = 0.13f; });
 		B.Obj("Target", s.player.transform, new Vector3(0, 1.4f, 0));
-		B.Obj("DetectCol", s.player.transform, new Vector3(0, 0.9f, 0), layer: 11).Box(new Vector3(0.8f, 1.8f, 0.8f), true);
+		// the player's trigger: a kinematic body, so the triggers it walks into (doors, elevators, vents) meet it
+		var detect = B.Obj("DetectCol", s.player.transform, new Vector3(0, 0.9f, 0), layer: 11);
+		detect.Box(new Vector3(0.8f, 1.8f, 0.8f), true);
+		detect.Add<Rigidbody>(r => r.isKinematic = true);
 
 		s.cam = B.Obj("Main Camera", s.player.transform, new Vector3(0, 1.6f, 0), "MainCamera");
 		s.cam.Add<Camera>(c => c.fieldOfView = 60);
@@ -99,7 +104,8 @@ public static partial class Scenes {
 		var bars = new Renderer[5];
 		for (int i = 0; i < 5; i++) bars[i] = B.Obj("ChargeBar" + i, charge.transform).Add<MeshRenderer>(r => r.enabled = false);
 		B.Obj("ChargeGlow", charge.transform).Add<MeshRenderer>(r => r.sharedMaterials = new[] { B.Mat("glow") }).gameObject.Add<ColorBounce>();
-		B.Obj("WeaponCrosshair", crosshair.transform).Add<GUITexture>(g => { g.texture = B.Tex("weaponcrosshair"); g.enabled = false; });
+		var weaponCrosshair = B.Obj("WeaponCrosshair", crosshair.transform);
+		weaponCrosshair.Add<GUITexture>(g => { g.texture = B.Tex("weaponcrosshair"); g.enabled = false; });
 
 		s.life = s.player.Add<PlayerLife>(l => { l.lives = 20; l.isPlayer = true; l.hitObject = s.player.transform; });
 		s.fps = s.player.Add<vp_FPSPlayer>(p => {
@@ -113,7 +119,7 @@ public static partial class Scenes {
 		var blood = B.Obj("Blood", s.gui.transform, new Vector3(0.5f, 0.5f, 0)).Add<GUITexture>(g => { g.texture = B.Tex("blood"); g.color = new Color(1, 1, 1, 0); });
 		blood.gameObject.Add<AudioSource>(a => { a.clip = B.Clip("heartbeat", 2); a.loop = true; a.enabled = false; });
 		charge.Add<GunCharge>(g => { g.chargeBars = bars; g.player = s.fps; g.charge = B.Clip("charge", 1.1f); g.charge2 = B.Clip("charged", 2); });
-		crosshair.GetComponentInChildren<GUITexture>(true).gameObject.Add<WeaponCrosshairs>(w => {
+		weaponCrosshair.Add<WeaponCrosshairs>(w => {
 			w.shooter = s.fps; w.newRect = new[] { new Rect(-8, -8, 16, 16), new Rect(-12, -12, 24, 24), new Rect(-16, -16, 32, 32) };
 		});
 		s.life.blood = blood; s.life.skull = skull; s.life.weaponCamera = s.weaponCam.GetComponent<Camera>();
@@ -122,10 +128,15 @@ public static partial class Scenes {
 		s.life.resetPos2 = s.life.resetPos;
 	}
 
-	// the guns to pick up, and something to shoot at
+	// the guns to pick up, something to shoot at, a soda, a vent and a kill plane to step on
 	static void Weapons(Ship s) {
-		foreach (var (name, x) in new[] { ("PistolGun", -1f), ("Gun2", 0f), ("Gun3", 1f) })
-			B.Obj(name, pos: new Vector3(x, 1, 2), tag: "Interact").Box(new Vector3(0.3f, 0.3f, 0.3f));
+		var soda = B.Obj("Soda", pos: new Vector3(2, 1, 0), tag: "Interact");
+		soda.Box(new Vector3(0.2f, 0.3f, 0.2f)); soda.Add<MeshRenderer>(); soda.Add<Life>();
+		soda.Add<AudioSource>(a => { a.clip = B.Clip("drink", 1); a.playOnAwake = false; });
+		B.Obj("Vent", pos: new Vector3(6, 0.5f, -6)).Box(new Vector3(2, 1, 2));
+		B.Obj("KillPlane", pos: new Vector3(-6, 0.5f, -6)).Box(new Vector3(2, 1, 2));
+		foreach (var (name, z) in new[] { ("PistolGun", -1f), ("Gun2", 0f), ("Gun3", 1f) })
+			B.Obj(name, pos: new Vector3(-2, 1, z), tag: "Interact").Box(new Vector3(0.3f, 0.3f, 0.3f));
 		var shards = B.Prefab("Shards");
 		shards.Add<MeshRenderer>();
 		B.Obj("Beaker", pos: new Vector3(0, 1.6f, 12)).Box(new Vector3(0.4f, 0.4f, 0.4f)).gameObject.Add<Life>(l => { l.hitFX = shards; });

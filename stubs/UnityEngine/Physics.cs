@@ -21,26 +21,31 @@ public class PhysicMaterial : Object { public float bounciness, dynamicFriction,
 public class Collider : Component {
 	public bool isTrigger;
 	public PhysicMaterial material, sharedMaterial;
-	public bool enabled { get => enabledField; set => enabledField = value; }
+	public bool enabled { get => enabledField; set { if (enabledField != value) World.version++; enabledField = value; } }
 	internal override bool IsEnabled => enabledField;
 	internal virtual Vector3 LocalCenter => Vector3.zero;
 	internal virtual Vector3 LocalSize => Vector3.one;
 	internal bool Live => alive && enabledField && go.activeInHierarchy;
 	public Rigidbody attachedRigidbody { get { for (Transform t = transform; t != null; t = t.parentTr) { var r = t.go.GetComponent<Rigidbody>(); if (r) return r; } return null; } }
 	public Rigidbody rigidbody => GetComponent<Rigidbody>();
+	// The bounds as of this physics tick (a frame or a fixed step): other bodies see these.
+	[NonSerialized] Bounds box; [NonSerialized] int boxTick = -1;
+	internal Bounds Box { get { if (boxTick != Physics.tick) { box = bounds; boxTick = Physics.tick; } return box; } }
 	public Bounds bounds {
 		get {
+			Vector3 pos = transform.position, s = transform.lossyScale; Quaternion rot = transform.rotation;
 			Vector3 c = LocalCenter, h = LocalSize * 0.5f, min = Vector3.one * float.MaxValue, max = Vector3.one * float.MinValue;
 			for (int i = 0; i < 8; i++) {
-				Vector3 p = transform.TransformPoint(c + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z));
+				Vector3 p = pos + rot * Vector3.Scale(s, c + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z));
 				min = Vector3.Min(min, p); max = Vector3.Max(max, p);
 			}
 			return new Bounds((min + max) * 0.5f, max - min);
 		}
 	}
 	internal virtual bool Cast(Vector3 o, Vector3 d, float radius, out float dist, out Vector3 normal) {
-		Vector3 lo = transform.InverseTransformPoint(o), ld = transform.InverseTransformPoint(o + d) - lo;
-		Vector3 s = transform.lossyScale;
+		Vector3 pos = transform.position, s = transform.lossyScale; Quaternion inv = Quaternion.Inverse(transform.rotation);
+		Vector3 Local(Vector3 v) { v = inv * v; return new Vector3(s.x != 0 ? v.x / s.x : 0, s.y != 0 ? v.y / s.y : 0, s.z != 0 ? v.z / s.z : 0); }
+		Vector3 lo = Local(o - pos), ld = Local(d);
 		Vector3 grow = new Vector3(radius / Mathf.Max(Mathf.Abs(s.x), 1e-6f), radius / Mathf.Max(Mathf.Abs(s.y), 1e-6f), radius / Mathf.Max(Mathf.Abs(s.z), 1e-6f));
 		Vector3 min = LocalCenter - LocalSize * 0.5f - grow, max = LocalCenter + LocalSize * 0.5f + grow;
 		float tmin = float.MinValue, tmax = float.MaxValue; int axis = -1; float sign = 0;
@@ -56,7 +61,7 @@ public class Collider : Component {
 		if (axis < 0 || tmin < 0) return false;
 		dist = tmin;
 		Vector3 ln = Vector3.zero; ln[axis] = sign;
-		normal = (transform.rotation * new Vector3(ln.x / s.x, ln.y / s.y, ln.z / s.z)).normalized;
+		normal = (Quaternion.Inverse(inv) * new Vector3(ln.x / s.x, ln.y / s.y, ln.z / s.z)).normalized;
 		return true;
 	}
 	public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
@@ -204,10 +209,11 @@ public static class Physics {
 	static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 	internal static void ResetState() { ignored.Clear(); triggerPairs.Clear(); contacts.Clear(); gravity = new Vector3(0, -9.81f, 0); }
 
+	static int collidersVersion = -1;
+	static List<Collider> colliders;
 	internal static List<Collider> Colliders() {
-		var list = new List<Collider>();
-		foreach (var g in World.Objects) if (g.activeInHierarchy) foreach (var c in g.components) if (c is Collider col && col.Live) list.Add(col);
-		return list;
+		if (collidersVersion != World.version) { colliders = World.Live<Collider>().Where(c => c.Live).ToList(); collidersVersion = World.version; }
+		return colliders;
 	}
 	static bool InMask(Collider c, int mask) => (mask & (1 << c.gameObject.layer)) != 0;
 	static bool QueryTrigger(Collider c, QueryTriggerInteraction q) => !c.isTrigger || q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
@@ -220,12 +226,25 @@ public static class Physics {
 		Vector3 d = direction.normalized;
 		if (d == Vector3.zero) return hits;
 		foreach (var c in Colliders()) {
-			if (!InMask(c, layerMask) || !QueryTrigger(c, q)) continue;
+			if (!InMask(c, layerMask) || !QueryTrigger(c, q) || !Near(c.Box, origin, d, radius + 0.01f, maxDistance)) continue;
 			if (c.Cast(origin, d, radius, out float dist, out Vector3 n) && dist <= maxDistance)
 				hits.Add(new RaycastHit { point = origin + d * dist - n * radius, distance = dist, normal = n, collider = c });
 		}
 		hits.Sort((a, b) => a.distance.CompareTo(b.distance));
 		return hits;
+	}
+	// A broad test: does the ray (grown by radius) come within reach of the box?
+	static bool Near(Bounds b, Vector3 o, Vector3 d, float radius, float maxDistance) {
+		Vector3 min = b.min - Vector3.one * radius, max = b.max + Vector3.one * radius;
+		float t0 = 0, t1 = maxDistance;
+		for (int i = 0; i < 3; i++) {
+			if (Mathf.Abs(d[i]) < 1e-9f) { if (o[i] < min[i] || o[i] > max[i]) return false; continue; }
+			float a = (min[i] - o[i]) / d[i], c = (max[i] - o[i]) / d[i];
+			if (a > c) { float x = a; a = c; c = x; }
+			t0 = Mathf.Max(t0, a); t1 = Mathf.Min(t1, c);
+			if (t0 > t1) return false;
+		}
+		return true;
 	}
 	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) {
 		var hits = Cast(origin, direction, 0, maxDistance, layerMask, q);
@@ -262,10 +281,14 @@ public static class Physics {
 		var met = new List<KeyValuePair<Collider, Vector3>>();
 		var own = tr.go.GetComponentsInChildren<Collider>().Where(c => c.Live && !c.isTrigger).ToList();
 		if (own.Count == 0) { tr.position += motion; return met; }
-		var solids = Colliders().Where(c => !c.isTrigger && !c.transform.IsChildOf(tr) && !own.Any(o => ignored.Contains((o, c)))).ToList();
+		// only what the move could reach: the body's bounds grown by the motion
+		Bounds reach = Union(own);
+		reach.extents += new Vector3(Mathf.Abs(motion.x), Mathf.Abs(motion.y), Mathf.Abs(motion.z)) + Vector3.one * 0.01f;
+		var solids = Colliders().Where(c => !c.isTrigger && !c.transform.IsChildOf(tr) && !own.Any(o => ignored.Contains((o, c))))
+			.Select(c => new KeyValuePair<Collider, Bounds>(c, c.Box)).Where(c => c.Value.Intersects(reach)).ToList();
 		// first out of what the body already sits in (after a change of shape), along the shallowest axis
 		foreach (var s in solids) {
-			Bounds a = Union(own), b = s.bounds;
+			Bounds a = Union(own), b = s.Value;
 			if (!Overlap(a, b, 1e-4f)) continue;
 			Vector3 push = Vector3.zero; float best = float.MaxValue;
 			for (int i = 0; i < 3; i++)
@@ -277,14 +300,15 @@ public static class Physics {
 			float d = motion[axis];
 			if (d == 0) continue;
 			var before = Union(own);
-			var already = new HashSet<Collider>(solids.Where(s => Overlap(before, s.bounds, 1e-4f)));
+			var already = new HashSet<Collider>(solids.Where(s => Overlap(before, s.Value, 1e-4f)).Select(s => s.Key));
 			Vector3 step = Vector3.zero; step[axis] = d;
 			tr.position += step;
 			var after = Union(own);
 			float back = 0; Collider hit = null;
-			foreach (var s in solids) {
+			foreach (var sb in solids) {
+				Collider s = sb.Key;
 				if (already.Contains(s)) continue;
-				Bounds b = s.bounds;
+				Bounds b = sb.Value;
 				if (!Overlap(after, b, 1e-4f)) continue;
 				float push = d > 0 ? b.min[axis] - after.max[axis] : b.max[axis] - after.min[axis];
 				if (Mathf.Abs(push) > Mathf.Abs(back)) { back = push; hit = s; }
@@ -304,11 +328,12 @@ public static class Physics {
 		return new Bounds((min + max) * 0.5f, max - min);
 	}
 
+	internal static int tick;
 	internal static void Step(float dt) {
+		tick++;
 		var newContacts = new HashSet<(Collider, Collider)>();
-		foreach (var g in World.Objects.Where(o => o.activeInHierarchy).ToArray()) {
-			var rb = g.GetComponent<Rigidbody>();
-			if (!rb || rb.isKinematic) continue;
+		foreach (var rb in World.Live<Rigidbody>().ToArray()) {
+			if (!rb || rb.isKinematic || !rb.go.activeInHierarchy) continue;
 			if (rb.useGravity) rb.velocity += gravity * dt;
 			if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1 - rb.drag * dt);
 			var c = rb.constraints;
@@ -341,12 +366,12 @@ public static class Physics {
 		return a is CharacterController && b.transform.IsChildOf(a.transform);
 	}
 	static void Triggers() {
-		var all = Colliders();
+		var all = Colliders().Select(c => new KeyValuePair<Collider, Bounds>(c, c.Box)).ToList();
 		var now = new HashSet<(Collider, Collider)>();
-		foreach (var a in all.Where(Dynamic))
-			foreach (var b in all) {
-				if (a == b || !(a.isTrigger || b.isTrigger) || SameBody(a, b) || SameBody(b, a)) continue;
-				if (!Overlap(a.bounds, b.bounds, 0)) continue;
+		foreach (var ab in all.Where(x => Dynamic(x.Key)))
+			foreach (var bb in all) {
+				Collider a = ab.Key, b = bb.Key;
+				if (a == b || !(a.isTrigger || b.isTrigger) || !Overlap(ab.Value, bb.Value, 0) || SameBody(a, b) || SameBody(b, a)) continue;
 				var key = a.id < b.id ? (a, b) : (b, a);
 				now.Add(key);
 			}

@@ -27,7 +27,17 @@ public class Camera : Behaviour {
 	public RenderingPath renderingPath = RenderingPath.UsePlayerSettings;
 	public RenderTexture targetTexture;
 	public float[] layerCullDistances = new float[32];
-	public static Camera main => World.Objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
+	static int mainVersion = -1;
+	static Camera mainCamera;
+	public static Camera main {
+		get {
+			if (mainVersion != World.version || !mainCamera || mainCamera.tag != "MainCamera") {
+				mainCamera = World.Live<Camera>().FirstOrDefault(c => c && c.enabled && c.tag == "MainCamera");
+				mainVersion = World.version;
+			}
+			return mainCamera;
+		}
+	}
 	public static Camera current => main;
 	public static Camera[] allCameras => World.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled).ToArray();
 	public float aspect => pixelWidth / (float)Mathf.Max(1, pixelHeight);
@@ -91,13 +101,12 @@ public class Renderer : Component {
 		}
 	}
 	internal static void UpdateVisibility() {
-		foreach (var g in World.Objects.ToArray())
-			foreach (var r in g.components.OfType<Renderer>().ToArray()) {
-				bool v = r.isVisible;
-				if (v == r.wasVisible) continue;
-				r.wasVisible = v;
-				if (g.activeInHierarchy) g.SendMessage(v ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
-			}
+		foreach (var r in World.Live<Renderer>().ToArray()) {
+			bool v = r.isVisible;
+			if (v == r.wasVisible) continue;
+			r.wasVisible = v;
+			if (r.go.activeInHierarchy) r.go.SendMessage(v ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
+		}
 	}
 }
 public class MeshRenderer : Renderer { }

@@ -29,7 +29,18 @@ public static class World {
 	public static void Log(string kind, string text) { Out.WriteLine("[" + kind + "] " + text); }
 
 	// ---- registry ----
-	internal static void Register(GameObject g) { all.Add(g); }
+	// Bumped on every change of which objects and components are live, so the lists below can be cached.
+	internal static int version;
+	static readonly Dictionary<Type, KeyValuePair<int, object>> cache = new Dictionary<Type, KeyValuePair<int, object>>();
+	// The live components of a type on active objects (enabled or not), rebuilt only after a change.
+	internal static List<T> Live<T>() {
+		if (cache.TryGetValue(typeof(T), out var e) && e.Key == version) return (List<T>)e.Value;
+		var list = new List<T>();
+		foreach (var g in all) if (g.alive && g.activeInHierarchy) foreach (var c in g.components) if (c is T t && c.alive) list.Add(t);
+		cache[typeof(T)] = new KeyValuePair<int, object>(version, list);
+		return list;
+	}
+	internal static void Register(GameObject g) { all.Add(g); version++; }
 	public static IEnumerable<GameObject> Objects => all.Where(g => g.alive);
 	internal static IEnumerable<GameObject> Descendants(GameObject g, bool includeInactive) {
 		if (!includeInactive && !g.activeInHierarchy) yield break;
@@ -90,6 +101,7 @@ public static class World {
 		}
 	}
 	internal static void ComponentAdded(Component c) {
+		version++;
 		if (c is MonoBehaviour mb) behaviours.Add(mb);
 		if (building == 0) Refresh(c.go);
 	}
@@ -98,8 +110,8 @@ public static class World {
 		if (--building > 0) return;
 		foreach (var g in all.ToArray()) if (g.alive && g.tr.parentTr == null) Refresh(g);
 	}
-	internal static void ActivationChanged(GameObject g) { if (building == 0) Refresh(g); }
-	internal static void EnabledChanged(Behaviour b) { if (building == 0 && b.go != null) RefreshComponent(b, b.go.activeInHierarchy); }
+	internal static void ActivationChanged(GameObject g) { version++; if (building == 0) Refresh(g); }
+	internal static void EnabledChanged(Behaviour b) { version++; if (building == 0 && b.go != null) RefreshComponent(b, b.go.activeInHierarchy); }
 	static void Refresh(GameObject root) {
 		foreach (var g in Descendants(root, true).ToArray()) {
 			bool active = g.activeInHierarchy;
@@ -120,6 +132,7 @@ public static class World {
 	internal static void ScheduleDestroy(Object o, float t) { destroys.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
 	internal static void DestroyNow(Object o) {
 		if (!o) return;
+		version++;
 		if (o is GameObject g) {
 			foreach (var child in g.tr.children.ToArray()) DestroyNow(child.go);
 			foreach (var c in g.components.ToArray()) DestroyComponent(c);
@@ -160,6 +173,7 @@ public static class World {
 		if (pos.HasValue) root.tr.position = pos.Value;
 		if (rot.HasValue) root.tr.rotation = rot.Value;
 		foreach (var kv in map) if (kv.Value is GameObject g) Register(g);
+		version++;
 		foreach (var kv in map) if (kv.Value is MonoBehaviour mb) behaviours.Add(mb);
 		if (building == 0) Refresh(root);
 		return original is Component oc ? (Object)map[oc] : root;
@@ -284,6 +298,7 @@ public static class World {
 	}
 	public static void Step() {
 		Time.Advance();
+		Physics.tick++;
 		RunStarts();
 		fixedAccum += Time.deltaTime;
 		while (fixedAccum >= Time.fixedDeltaTime - 1e-6f) {
@@ -296,8 +311,8 @@ public static class World {
 		Input.MouseEvents();
 		RunStarts();
 		Broadcast("Update");
-		foreach (var e in all.ToArray().Where(g => g.alive && g.activeInHierarchy).SelectMany(g => g.components.OfType<IEngineComponent>()).ToArray())
-			if (((Component)e).alive && ((Component)e).IsEnabled) e.Tick();
+		foreach (var e in Live<IEngineComponent>())
+			if (((Component)e).alive && ((Component)e).IsEnabled && ((Component)e).go.activeInHierarchy) e.Tick();
 		RunInvokes();
 		RunCoroutines(false);
 		Broadcast("LateUpdate");
@@ -314,7 +329,7 @@ public static class World {
 
 	// ---- scenes ----
 	// Makes an object a prefab: an inactive template, kept across loads, that Instantiate copies.
-	public static GameObject Template(GameObject g) { g.template = true; return g; }
+	public static GameObject Template(GameObject g) { g.template = true; version++; return g; }
 	public static void AddScene(string name, Action build) { Scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 	internal static void RequestLoad(string name, bool additive) {
 		if (!Scenes.Any(s => s.Key == name)) { Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings."); return; }
@@ -337,7 +352,7 @@ public static class World {
 	// ---- reset for a new run ----
 	public static void Reset(int seed = 0) {
 		foreach (var g in all.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
-		all.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
+		all.Clear(); behaviours.Clear(); version++; coroutines.Clear(); invokes.Clear(); destroys.Clear();
 		building = 0; pendingLoad = null; CurrentScene = ""; QuitRequested = false; fixedAccum = 0;
 		UnityEngine.Random.InitState(seed);
 		Time.ResetClock(); Input.ResetState(); GUI.ResetState(); Physics.ResetState();
