@@ -419,6 +419,7 @@ public class SaveGame : MonoBehaviour {
 
             GetComponentInChildren<ShipStatus>().destCoords = PlayerPrefs.GetString("DestCoords");
             GetComponentInChildren<ShipStatus>().CheckAddString();
+            pressedGo = PlayerPrefs.GetInt("PressedGo");
 
             if(OptionsMenu.difficulty == 0) 
             {

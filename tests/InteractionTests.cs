@@ -119,6 +119,13 @@ public class InteractionTests {
 	}
 
 	[Fact]
+	public void WithSubtitlesOffFromTheStartAnAudiologPlaysWithoutThem() {
+		string output = Play.Run("Subway", Start + "goto -18 0 30\n" + Use("audiolog") + "wait 1.2\nscreen\n", Play.Prefs(("SubLanguage", 6)));
+		Assert.Contains("[sound] voice1 on Tape", output);
+		Assert.DoesNotContain("GUIText Subtitles", Screens(output)[0]);
+	}
+
+	[Fact]
 	public void SensoryThemesBasketballCheatLaptopAndDataCube() {
 		string output = Play.Run("Subway", Start + "goto -14 0 -20\n" + Use("Theme1") + "wait 1\n" + Use("Theme2") + "wait 1\n" + Use("Theme4") + "wait 1\n"
 			+ "goto -22 0 -20\n" + Use("Basketball") + "frames 2\ngoto -22 0 -10\nwait 0.5\npress Mouse0\nwait 1\n"
