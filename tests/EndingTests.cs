@@ -99,7 +99,7 @@ public class EndingTests {
 			var sizes = Directory.GetFiles(dir).OrderBy(f => f).Select(f => File.ReadAllBytes(f).Skip(16).Take(8).ToArray())
 				.Select(b => (b[2] << 8 | b[3], b[6] << 8 | b[7]));
 			Assert.Equal(new[] { (2560, 1440), (1280, 720) }, sizes);
-			Assert.Equal(new[] { "XanadaScreenshot1.png", "XanadaScreenshot2.png" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f));
+			Assert.Equal(new[] { "Screenshot1.png", "Screenshot2.png" }, Directory.GetFiles(dir).Select(f => Path.GetFileName(f)[^15..]).OrderBy(f => f));
 		} finally {
 			Environment.CurrentDirectory = was;
 			Directory.Delete(dir, true);

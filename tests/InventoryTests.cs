@@ -13,16 +13,18 @@ public class InventoryTests {
 		+ "goto -18 0 30\nlook audiolog\npress E\nframes 2\n";
 
 	[Fact]
-	public void InventoryKeyOpensAndClosesItFreeingTheCursorButNotWhileReadingOrPlayingTheArcade() {
-		string output = Play.Run("Subway", Start + "goto -14 0 20\nlook Sheet\npress E\nframes 2\n" + Open + "screen\n"
+	public void InventoryKeyOpensAndClosesItFreeingTheCursorButNotWhilePausedReadingOrPlayingTheArcade() {
+		string output = Play.Run("Subway", Start + "press P\nframes 2\n" + Open + "screen\npress P\nframes 2\n"
+			+ "goto -14 0 20\nlook Sheet\npress E\nframes 2\n" + Open + "screen\n"
 			+ "goto 4 0 6\nlook ArcadeCabinet\npress E\nwait 3\n" + Open + "screen\npress E\nwait 1\n"
 			+ Open + "screen\n" + Open + "screen\n" + Open + "press Escape\nframes 2\nscreen\n" + Open);
 		string[] s = Screens(output);
 		Assert.Contains("[sound] paperout", Play.After(output, "[sound] paper on Page0"));
-		Assert.Contains("ArcadeStatus: Wave: 1", s[1]);
-		Assert.Contains("GUITexture InventoryBackground", s[2]);
-		Assert.Contains("GUIText InventoryCount: Audiologs: 0/14\\nPages: 1/30", s[2]);
-		Assert.All(s.Where((x, i) => i != 2), x => Assert.DoesNotContain("InventoryBackground", x));
+		Assert.Contains("GUIText PauseText: Paused", s[0]);
+		Assert.Contains("ArcadeStatus: Wave: 1", s[2]);
+		Assert.Contains("GUITexture InventoryBackground", s[3]);
+		Assert.Contains("GUIText InventoryCount: Audiologs: 0/14\\nPages: 1/30", s[3]);
+		Assert.All(s.Where((x, i) => i != 3), x => Assert.DoesNotContain("InventoryBackground", x));
 		Assert.Equal(CursorLockMode.None, Cursor.lockState);
 		Assert.True(Cursor.visible);
 	}
