@@ -44,9 +44,5 @@ public static class cInput {
 	}
 	public static float GetAxis(string axis) => GetAxisRaw(axis);
 	// The name of the key bound to an action, as the key's KeyCode name ("E", "Mouse0", "Alpha1" ...).
-	public static string GetText(string action) => GetText(action, 1);
-	public static string GetText(string action, int input) {
-		var k = Keys(action);
-		return k.Length >= input ? k[input - 1].ToString() : "";
-	}
+	public static string GetText(string action) { var k = Keys(action); return k.Length > 0 ? k[0].ToString() : ""; }
 }

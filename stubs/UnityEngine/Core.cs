@@ -20,7 +20,6 @@ public static class Time {
 	public static float timeScale { get; set; } = 1f;
 	public static float timeSinceLevelLoad { get; internal set; }
 	public static float realtimeSinceStartup { get; internal set; }
-	public static float smoothDeltaTime => deltaTime;
 	public static int frameCount { get; internal set; }
 	internal static void Advance() {
 		frameCount++;
@@ -42,12 +41,8 @@ public static class Application {
 	public static bool isPlaying => true;
 	public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 	public static int targetFrameRate { get; set; } = -1;
-	public static bool runInBackground { get; set; }
-	public static string dataPath => Directory.GetCurrentDirectory();
-	public static string persistentDataPath => Directory.GetCurrentDirectory();
 	public static string loadedLevelName => World.CurrentScene;
 	public static int loadedLevel => World.Scenes.FindIndex(s => s.Key == World.CurrentScene);
-	public static int levelCount => World.Scenes.Count;
 	public static void LoadLevel(string name) { World.RequestLoad(name, false); }
 	public static void LoadLevel(int index) { World.RequestLoad(World.SceneName(index) ?? index.ToString(), false); }
 	public static void LoadLevelAdditive(string name) { World.RequestLoad(name, true); }
@@ -89,7 +84,6 @@ static class Png {
 }
 
 public static class Debug {
-	public static bool isDebugBuild => false;
 	public static void Log(object message) { World.Log("log", message?.ToString() ?? "Null"); }
 	public static void Log(object message, Object context) { Log(message); }
 	public static void LogWarning(object message) { Log(message); }
@@ -97,13 +91,6 @@ public static class Debug {
 	public static void LogError(object message) { Log(message); }
 	public static void LogError(object message, Object context) { Log(message); }
 	public static void LogException(Exception e) { World.Log("exception", e.GetType().Name + ": " + e.Message); }
-	public static void DrawRay(Vector3 start, Vector3 dir) { }
-	public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-	public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-	public static void DrawLine(Vector3 start, Vector3 end) { }
-	public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-	public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-	public static void Break() { }
 }
 
 // PlayerPrefs persist to a text file: PLAYERPREFS_PATH, or PlayerPrefs.txt in the working folder.
@@ -136,7 +123,6 @@ public static class PlayerPrefs {
 	public static float GetFloat(string key, float defaultValue = 0f) => Prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 	public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 	public static bool HasKey(string key) => Prefs.ContainsKey(key);
-	public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
 	public static void DeleteAll() { Prefs.Clear(); Save(); }
 	public static IEnumerable<KeyValuePair<string, object>> All => Prefs.OrderBy(kv => kv.Key, StringComparer.Ordinal);
 }
@@ -152,13 +138,9 @@ public static class Screen {
 	public static int width { get; private set; } = 1280;
 	public static int height { get; private set; } = 720;
 	public static bool fullScreen { get; set; } = true;
-	public static float dpi => 96f;
-	public static bool showCursor { get => Cursor.visible; set => Cursor.visible = value; }
-	public static bool lockCursor { get => Cursor.lockState == CursorLockMode.Locked; set => Cursor.lockState = value ? CursorLockMode.Locked : CursorLockMode.None; }
 	public static Resolution[] resolutions => (Resolution[])list.Clone();
 	public static Resolution currentResolution => R(width, height);
 	public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-	public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) { SetResolution(w, h, full); }
 	internal static void ResetState() { width = 1280; height = 720; fullScreen = true; }
 }
 
@@ -169,36 +151,14 @@ public static class Cursor {
 }
 
 public static class QualitySettings {
-	public static string[] names => new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
 	static int level = 5;
-	public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, names.Length - 1); }
-	public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
-	public static int GetQualityLevel() => level;
+	public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, 5); }
 	public static int vSyncCount { get; set; } = 1;
 	public static int maxQueuedFrames { get; set; } = 2;
-	public static int antiAliasing { get; set; }
-	public static float shadowDistance { get; set; } = 50;
-	public static int pixelLightCount { get; set; } = 4;
 }
 
-public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
 public static class RenderSettings {
 	public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1);
-	public static bool fog { get; set; }
-	public static Color fogColor { get; set; } = Color.gray;
-	public static float fogDensity { get; set; } = 0.01f;
-	public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
-	public static Material skybox { get; set; }
 }
 
-public struct LayerMask {
-	int mask;
-	public int value { get => mask; set => mask = value; }
-	public static implicit operator int(LayerMask m) => m.mask;
-	public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
-	static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-	public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
-	public static int NameToLayer(string name) => Array.IndexOf(names, name);
-	public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(i => i >= 0).Aggregate(0, (m, i) => m | (1 << i));
-}
 }

@@ -11,10 +11,8 @@ public static class Input {
 	static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 	static string typed = "";
 	public static Vector3 mousePosition { get; internal set; } = new Vector3(640, 360, 0);
-	public static bool anyKey => held.Count > 0;
 	public static bool anyKeyDown => down.Count > 0;
 	public static string inputString => typed;
-	public static bool mousePresent => true;
 
 	public static bool GetKey(KeyCode k) => held.Contains(k);
 	public static bool GetKeyDown(KeyCode k) => down.Contains(k);
@@ -38,19 +36,6 @@ public static class Input {
 		}
 	}
 	public static float GetAxis(string name) => GetAxisRaw(name);
-	public static bool GetButton(string name) => ButtonKeys(name).Any(held.Contains);
-	public static bool GetButtonDown(string name) => ButtonKeys(name).Any(down.Contains);
-	public static bool GetButtonUp(string name) => ButtonKeys(name).Any(up.Contains);
-	static KeyCode[] ButtonKeys(string name) {
-		switch (name) {
-			case "Fire1": return new[] { KeyCode.Mouse0, KeyCode.LeftControl };
-			case "Fire2": return new[] { KeyCode.Mouse1, KeyCode.LeftAlt };
-			case "Jump": return new[] { KeyCode.Space };
-			case "Submit": return new[] { KeyCode.Return, KeyCode.JoystickButton0 };
-			case "Cancel": return new[] { KeyCode.Escape, KeyCode.JoystickButton1 };
-			default: return new KeyCode[0];
-		}
-	}
 
 	// Unity's key names ("a", "left shift", "[+]", "joystick button 0" ...)
 	public static string KeyName(KeyCode k) {

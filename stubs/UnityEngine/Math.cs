@@ -72,8 +72,6 @@ public struct Vector3 {
 		float d = Mathf.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
 		return d < 1e-15f ? 0 : Mathf.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg;
 	}
-	public static Vector3 Project(Vector3 v, Vector3 n) { float s = Dot(n, n); return s < 1e-15f ? zero : n * Dot(v, n) / s; }
-	public static Vector3 ClampMagnitude(Vector3 v, float max) => v.sqrMagnitude > max * max ? v.normalized * max : v;
 	public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z));
 	public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z));
 	public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime) =>
@@ -173,10 +171,6 @@ public struct Quaternion {
 		float th = Mathf.Acos(d), s = Mathf.Sin(th), wa = Mathf.Sin((1 - t) * th) / s, wb = Mathf.Sin(t * th) / s;
 		return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
 	}
-	public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees) {
-		float angle = Angle(from, to);
-		return angle == 0 ? to : Slerp(from, to, Mathf.Min(1f, maxDegrees / angle));
-	}
 	public override bool Equals(object o) => o is Quaternion q && this == q;
 	public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode() ^ w.GetHashCode();
 	public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
@@ -201,11 +195,9 @@ public static class Mathf {
 	public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 	public static float Sign(float f) => f >= 0 ? 1f : -1f;
 	public static float Floor(float f) => (float)Math.Floor(f);
-	public static float Ceil(float f) => (float)Math.Ceiling(f);
 	public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 	public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 	public static int FloorToInt(float f) => (int)Math.Floor(f);
-	public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 	public static float Min(float a, float b) => a < b ? a : b;
 	public static float Max(float a, float b) => a > b ? a : b;
 	public static int Min(int a, int b) => a < b ? a : b;
@@ -215,14 +207,10 @@ public static class Mathf {
 	public static int Clamp(int v, int min, int max) { if (v < min) v = min; else if (v > max) v = max; return v; }
 	public static float Clamp01(float v) => Clamp(v, 0, 1);
 	public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-	public static float LerpAngle(float a, float b, float t) { float d = Repeat(b - a, 360); if (d > 180) d -= 360; return a + d * Clamp01(t); }
-	public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0;
 	public static float MoveTowards(float c, float t, float d) => Abs(t - c) <= d ? t : c + Sign(t - c) * d;
 	public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
 	public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
 	public static float DeltaAngle(float a, float b) { float d = Repeat(b - a, 360); if (d > 180) d -= 360; return d; }
-	public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), 1.1e-44f);
-	public static float SmoothStep(float from, float to, float t) { t = Clamp01(t); t = -2f * t * t * t + 3f * t * t; return to * t + from * (1f - t); }
 	public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime) =>
 		SmoothDamp(current, target, ref velocity, smoothTime, float.PositiveInfinity, Time.deltaTime);
 	public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime, float maxSpeed, float deltaTime) {
@@ -278,10 +266,8 @@ public struct Color32 {
 public struct Rect {
 	public float x, y, width, height;
 	public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-	public float xMin { get => x; set { width += x - value; x = value; } }
-	public float yMin { get => y; set { height += y - value; y = value; } }
-	public float xMax { get => x + width; set => width = value - x; }
-	public float yMax { get => y + height; set => height = value - y; }
+	float xMax => x + width;
+	float yMax => y + height;
 	public Vector2 center => new Vector2(x + width / 2, y + height / 2);
 	public bool Contains(Vector2 p) => p.x >= Mathf.Min(x, xMax) && p.x < Mathf.Max(x, xMax) && p.y >= Mathf.Min(y, yMax) && p.y < Mathf.Max(y, yMax);
 	public bool Contains(Vector3 p) => Contains((Vector2)p);
@@ -297,7 +283,6 @@ public struct Ray {
 	Vector3 dir;
 	public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
 	public Vector3 direction { get => dir; set => dir = value.normalized; }
-	public Vector3 GetPoint(float d) => origin + dir * d;
 }
 
 public struct Bounds {
@@ -321,15 +306,13 @@ public class AnimationCurve {
 	public Keyframe[] keys;
 	public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 	public static AnimationCurve Linear(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
-	public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1)) { smooth = true };
-	bool smooth;
 	public float Evaluate(float t) {
 		if (keys.Length == 0) return 0;
 		if (t <= keys[0].time) return keys[0].value;
 		for (int i = 1; i < keys.Length; i++) {
 			if (t <= keys[i].time) {
 				float u = (t - keys[i - 1].time) / Mathf.Max(keys[i].time - keys[i - 1].time, 1e-6f);
-				return smooth ? Mathf.SmoothStep(keys[i - 1].value, keys[i].value, u) : Mathf.Lerp(keys[i - 1].value, keys[i].value, u);
+				return Mathf.Lerp(keys[i - 1].value, keys[i].value, u);
 			}
 		}
 		return keys[keys.Length - 1].value;
@@ -345,7 +328,6 @@ public static class Random {
 	public static int Range(int min, int max) => min == max ? min : min < max ? rng.Next(min, max) : max + 1 + rng.Next(0, min - max);
 	public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 	public static Vector3 insideUnitSphere { get { Vector3 v; do { v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); } while (v.sqrMagnitude > 1); return v; } }
-	public static Vector2 insideUnitCircle { get { Vector2 v; do { v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); } while (v.sqrMagnitude > 1); return v; } }
 	public static Vector3 onUnitSphere { get { Vector3 v; do { v = insideUnitSphere; } while (v.sqrMagnitude < 1e-4f); return v.normalized; } }
 	public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
 }

@@ -8,16 +8,13 @@ using StandIn;
 namespace UnityEngine {
 
 public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-public enum HideFlags { None = 0, HideAndDontSave = 61, DontSave = 52 }
 
 public class Object {
 	static int nextId;
 	[NonSerialized] internal bool destroyed;
 	[NonSerialized] internal int id = ++nextId;
 	[NonSerialized] internal string objName = "";
-	public HideFlags hideFlags;
 	public virtual string name { get { return objName; } set { objName = value ?? ""; } }
-	public int GetInstanceID() => id;
 	internal bool alive => !destroyed;
 
 	public static bool operator ==(Object a, Object b) {
@@ -77,7 +74,6 @@ public sealed class GameObject : Object {
 	public bool activeSelf => active;
 	public bool activeInHierarchy => active && !template && !destroyed && (tr.parentTr == null || tr.parentTr.go.activeInHierarchy);
 	internal bool isTemplate => template || (tr.parentTr != null && tr.parentTr.go.isTemplate);
-	public bool isStatic { get; set; }
 
 	public void SetActive(bool value) {
 		if (active == value) return;
@@ -85,7 +81,6 @@ public sealed class GameObject : Object {
 		active = value;
 		if (was != activeInHierarchy) World.ActivationChanged(this);
 	}
-	public bool CompareTag(string t) => tag == t;
 
 	public Component AddComponent(Type t) {
 		foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
@@ -144,15 +139,7 @@ public sealed class GameObject : Object {
 	public static GameObject FindWithTag(string tag) => World.FindTagged(tag).FirstOrDefault();
 	public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 	public static GameObject[] FindGameObjectsWithTag(string tag) => World.FindTagged(tag).ToArray();
-	public static GameObject CreatePrimitive(PrimitiveType type) {
-		var g = new GameObject(type.ToString());
-		g.AddComponent<MeshRenderer>();
-		if (type == PrimitiveType.Sphere) g.AddComponent<SphereCollider>(); else g.AddComponent<BoxCollider>();
-		return g;
-	}
 }
-
-public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 public class Component : Object {
 	[NonSerialized] internal GameObject go;
@@ -161,7 +148,6 @@ public class Component : Object {
 	public Transform transform => go?.tr;
 	public override string name { get { return go != null ? go.name : objName; } set { if (go != null) go.name = value; } }
 	public string tag { get => go.tag; set => go.tag = value; }
-	public bool CompareTag(string t) => go.tag == t;
 	internal virtual bool IsEnabled => true;
 
 	public Component GetComponent(Type t) => go.GetComponent(t);
@@ -195,13 +181,11 @@ public class Behaviour : Component {
 		set { if (enabledField == value) return; enabledField = value; World.EnabledChanged(this); }
 	}
 	internal override bool IsEnabled => enabledField;
-	public bool isActiveAndEnabled => enabledField && go != null && go.activeInHierarchy;
 }
 
 public class YieldInstruction { }
 public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 public sealed class WaitForEndOfFrame : YieldInstruction { }
-public sealed class WaitForFixedUpdate : YieldInstruction { }
 public sealed class Coroutine : YieldInstruction {
 	internal MonoBehaviour owner;
 	internal string methodName;
@@ -215,12 +199,10 @@ public sealed class Coroutine : YieldInstruction {
 
 public class MonoBehaviour : Behaviour {
 	[NonSerialized] internal bool awoken, started, onEnabled;
-	public bool useGUILayout = true;
 
 	public Coroutine StartCoroutine(IEnumerator routine) => World.StartCoroutine(this, routine, null);
 	public Coroutine StartCoroutine(string methodName) => World.StartCoroutineByName(this, methodName, null, false);
 	public Coroutine StartCoroutine(string methodName, object value) => World.StartCoroutineByName(this, methodName, value, true);
-	public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 	public void StopCoroutine(string methodName) => World.StopCoroutines(this, c => c.methodName == methodName);
 	public void StopCoroutine(IEnumerator routine) => World.StopCoroutines(this, c => c.routine == routine);
 	public void StopCoroutine(Coroutine routine) => World.StopCoroutines(this, c => c == routine);
@@ -240,16 +222,6 @@ public sealed class RequireComponent : Attribute {
 	public RequireComponent(Type t) { m_Type0 = t; }
 	public RequireComponent(Type t, Type t2) { m_Type0 = t; m_Type1 = t2; }
 }
-public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
-public sealed class ExecuteInEditMode : Attribute { }
-public sealed class DisallowMultipleComponent : Attribute { }
-[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-[AttributeUsage(AttributeTargets.Field)] public class PropertyAttribute : Attribute { }
-public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
-public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
-public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
+public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
+[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute(int minLines, int maxLines) { } }
 }

@@ -9,25 +9,19 @@ using StandIn;
 
 namespace UnityEngine {
 
-public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
-public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
 public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
+[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
-public class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
 
 public class Collider : Component {
 	public bool isTrigger;
-	public PhysicMaterial material, sharedMaterial;
 	public bool enabled { get => enabledField; set { if (enabledField != value) World.version++; enabledField = value; } }
 	internal override bool IsEnabled => enabledField;
 	internal virtual Vector3 LocalCenter => Vector3.zero;
 	internal virtual Vector3 LocalSize => Vector3.one;
 	internal bool Live => alive && enabledField && go.activeInHierarchy;
 	public Rigidbody attachedRigidbody { get { for (Transform t = transform; t != null; t = t.parentTr) { var r = t.go.GetComponent<Rigidbody>(); if (r) return r; } return null; } }
-	public Rigidbody rigidbody => GetComponent<Rigidbody>();
 	// The bounds as of this physics tick (a frame or a fixed step): other bodies see these.
 	[NonSerialized] Bounds box; [NonSerialized] int boxTick = -1;
 	internal Bounds Box { get { if (boxTick != Physics.tick) { box = bounds; boxTick = Physics.tick; } return box; } }
@@ -64,13 +58,6 @@ public class Collider : Component {
 		normal = (Quaternion.Inverse(inv) * new Vector3(ln.x / s.x, ln.y / s.y, ln.z / s.z)).normalized;
 		return true;
 	}
-	public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
-		hitInfo = default(RaycastHit);
-		if (!Live || !Cast(ray.origin, ray.direction, 0, out float d, out Vector3 n) || d > maxDistance) return false;
-		hitInfo = new RaycastHit { point = ray.GetPoint(d), distance = d, normal = n, collider = this };
-		return true;
-	}
-	public Vector3 ClosestPointOnBounds(Vector3 p) => bounds.ClosestPoint(p);
 }
 
 public class BoxCollider : Collider {
@@ -78,11 +65,7 @@ public class BoxCollider : Collider {
 	internal override Vector3 LocalCenter => center;
 	internal override Vector3 LocalSize => size;
 }
-public class MeshCollider : Collider {
-	public bool convex;
-	public Mesh sharedMesh;
-}
-public class Mesh : Object { public Bounds bounds = new Bounds(Vector3.zero, Vector3.one); }
+public class MeshCollider : Collider { }
 public class SphereCollider : Collider {
 	public Vector3 center = Vector3.zero;
 	public float radius = 0.5f;
@@ -100,55 +83,36 @@ public class SphereCollider : Collider {
 		return true;
 	}
 }
-public class CapsuleCollider : Collider {
-	public Vector3 center = Vector3.zero;
-	public float radius = 0.5f, height = 2f;
-	public int direction = 1;
-	internal override Vector3 LocalCenter => center;
-	internal override Vector3 LocalSize { get { Vector3 v = Vector3.one * radius * 2; v[direction] = Mathf.Max(height, radius * 2); return v; } }
-}
 
 public struct RaycastHit {
 	public Vector3 point, normal;
 	public float distance;
 	public Collider collider;
 	public Transform transform => collider ? collider.transform : null;
-	public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
 }
-
-public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
 
 public class Collision {
 	public Collider collider;
 	public Vector3 relativeVelocity;
-	public ContactPoint[] contacts = new ContactPoint[0];
 	public GameObject gameObject => collider ? collider.gameObject : null;
 	public Transform transform => collider ? collider.transform : null;
 	public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
 }
 
 public class ControllerColliderHit {
-	public CharacterController controller;
 	public Collider collider;
-	public Vector3 point, normal, moveDirection;
-	public float moveLength;
-	public GameObject gameObject => collider ? collider.gameObject : null;
+	public Vector3 moveDirection;
 	public Transform transform => collider ? collider.transform : null;
-	public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
 }
 
 public class Rigidbody : Component {
-	public Vector3 velocity, angularVelocity;
-	public float mass = 1, drag, angularDrag = 0.05f, sleepThreshold = 0.005f, maxAngularVelocity = 7;
-	public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
+	public Vector3 velocity;
+	[NonSerialized] internal Vector3 angularVelocity;
+	public float mass = 1, drag, sleepThreshold = 0.005f, maxAngularVelocity = 7;
+	public bool useGravity = true, isKinematic, freezeRotation;
 	public RigidbodyConstraints constraints;
-	public RigidbodyInterpolation interpolation;
 	public CollisionDetectionMode collisionDetectionMode;
-	public Vector3 centerOfMass;
-	public Vector3 position { get => transform.position; set => transform.position = value; }
-	public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 	public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
-	public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 	public void AddForce(Vector3 f, ForceMode mode) {
 		if (isKinematic) return;
 		switch (mode) {
@@ -160,7 +124,6 @@ public class Rigidbody : Component {
 	}
 	public void AddRelativeForce(Vector3 f, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(f), mode); }
 	public void AddTorque(Vector3 t, ForceMode mode = ForceMode.Force) { if (!isKinematic) angularVelocity += mode == ForceMode.Force ? t * (Time.fixedDeltaTime / Mathf.Max(mass, 1e-6f)) : t; }
-	public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
 	public void AddRelativeTorque(Vector3 t, ForceMode mode = ForceMode.Force) { AddTorque(transform.TransformDirection(t), mode); }
 	public void AddForceAtPosition(Vector3 f, Vector3 position, ForceMode mode = ForceMode.Force) { AddForce(f, mode); AddTorque(Vector3.Cross(position - transform.position, f), mode); }
 	public void AddExplosionForce(float force, Vector3 pos, float radius, float upwards = 0, ForceMode mode = ForceMode.Force) {
@@ -169,31 +132,24 @@ public class Rigidbody : Component {
 		float k = radius > 0 ? 1 - dist / radius : 1;
 		AddForce((d.normalized + Vector3.up * upwards).normalized * force * k, mode == ForceMode.Force ? ForceMode.Impulse : mode);
 	}
-	public void MovePosition(Vector3 p) { transform.position = p; }
-	public void MoveRotation(Quaternion r) { transform.rotation = r; }
 	public void WakeUp() { }
-	public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-	public bool IsSleeping() => velocity == Vector3.zero;
 }
 
 public class CharacterController : Collider {
-	public float height = 2f, radius = 0.5f, stepOffset = 0.3f, slopeLimit = 45f, skinWidth = 0.08f, minMoveDistance;
+	public float height = 2f, radius = 0.5f, stepOffset = 0.3f;
 	public Vector3 center;
-	public bool detectCollisions = true;
 	[NonSerialized] public bool isGrounded;
-	[NonSerialized] public CollisionFlags collisionFlags;
 	[NonSerialized] Vector3 vel;
 	public Vector3 velocity => vel;
 	internal override Vector3 LocalCenter => center;
 	internal override Vector3 LocalSize => new Vector3(radius * 2, Mathf.Max(height, radius * 2), radius * 2);
-	public CollisionFlags SimpleMove(Vector3 speed) { return Move((speed + Physics.gravity) * Time.deltaTime); }
 	public CollisionFlags Move(Vector3 motion) {
 		Vector3 start = transform.position;
-		var hits = Physics.MoveBody(this, transform, motion, out collisionFlags);
+		var hits = Physics.MoveBody(transform, motion, out CollisionFlags collisionFlags);
 		isGrounded = (collisionFlags & CollisionFlags.Below) != 0;
 		vel = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
 		foreach (var h in hits) {
-			var hit = new ControllerColliderHit { controller = this, collider = h.Key, normal = h.Value, point = h.Key.ClosestPointOnBounds(transform.position), moveDirection = motion.normalized, moveLength = motion.magnitude };
+			var hit = new ControllerColliderHit { collider = h.Key, moveDirection = motion.normalized };
 			gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.DontRequireReceiver);
 		}
 		return collisionFlags;
@@ -201,13 +157,11 @@ public class CharacterController : Collider {
 }
 
 public static class Physics {
-	public const int DefaultRaycastLayers = ~(1 << 2), AllLayers = ~0, IgnoreRaycastLayer = 1 << 2;
+	const int DefaultRaycastLayers = ~(1 << 2), AllLayers = ~0;
 	public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-	public static bool queriesHitTriggers { get; set; } = true;
-	static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 	static HashSet<(Collider, Collider)> triggerPairs = new HashSet<(Collider, Collider)>();
 	static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
-	internal static void ResetState() { ignored.Clear(); triggerPairs.Clear(); contacts.Clear(); gravity = new Vector3(0, -9.81f, 0); }
+	internal static void ResetState() { triggerPairs.Clear(); contacts.Clear(); gravity = new Vector3(0, -9.81f, 0); }
 
 	static int collidersVersion = -1;
 	static List<Collider> colliders;
@@ -216,17 +170,14 @@ public static class Physics {
 		return colliders;
 	}
 	static bool InMask(Collider c, int mask) => (mask & (1 << c.gameObject.layer)) != 0;
-	static bool QueryTrigger(Collider c, QueryTriggerInteraction q) => !c.isTrigger || q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
 
-	public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) =>
-		Cast(origin, direction, 0, maxDistance, layerMask, q).ToArray();
-	public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => RaycastAll(ray.origin, ray.direction, maxDistance, layerMask);
-	static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float radius, float maxDistance, int layerMask, QueryTriggerInteraction q) {
+	// Queries hit triggers too, as Unity's do by default.
+	static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float radius, float maxDistance, int layerMask) {
 		var hits = new List<RaycastHit>();
 		Vector3 d = direction.normalized;
 		if (d == Vector3.zero) return hits;
 		foreach (var c in Colliders()) {
-			if (!InMask(c, layerMask) || !QueryTrigger(c, q) || !Near(c.Box, origin, d, radius + 0.01f, maxDistance)) continue;
+			if (!InMask(c, layerMask) || !Near(c.Box, origin, d, radius + 0.01f, maxDistance)) continue;
 			if (c.Cast(origin, d, radius, out float dist, out Vector3 n) && dist <= maxDistance)
 				hits.Add(new RaycastHit { point = origin + d * dist - n * radius, distance = dist, normal = n, collider = c });
 		}
@@ -246,37 +197,25 @@ public static class Physics {
 		}
 		return true;
 	}
-	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) {
-		var hits = Cast(origin, direction, 0, maxDistance, layerMask, q);
+	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
+		SphereCast(origin, 0, direction, out hitInfo, maxDistance, layerMask);
+	public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
+	public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) {
+		var hits = Cast(origin, direction, radius, maxDistance, layerMask);
 		hitInfo = hits.FirstOrDefault();
 		return hits.Count > 0;
 	}
-	public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(origin, direction, out _, maxDistance, layerMask, q);
-	public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, q);
-	public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(ray.origin, ray.direction, out _, maxDistance, layerMask, q);
-	public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, (end - start).magnitude, layerMask);
-	public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
-	public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) {
-		var hits = Cast(origin, direction, radius, maxDistance, layerMask, q);
-		hitInfo = hits.FirstOrDefault();
-		return hits.Count > 0;
-	}
-	public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, layerMask);
-	public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) =>
-		Colliders().Where(c => InMask(c, layerMask) && QueryTrigger(c, q) && Distance(c, position) <= radius).ToArray();
+	public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers) =>
+		Colliders().Where(c => InMask(c, layerMask) && Distance(c, position) <= radius).ToArray();
 	static float Distance(Collider c, Vector3 p) {
 		if (c is SphereCollider s) { Vector3 sc = s.transform.lossyScale; return Mathf.Max(0, Vector3.Distance(p, s.transform.TransformPoint(s.center)) - s.radius * Mathf.Max(Mathf.Abs(sc.x), Mathf.Max(Mathf.Abs(sc.y), Mathf.Abs(sc.z)))); }
 		return Vector3.Distance(c.bounds.ClosestPoint(p), p);
 	}
-	public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) {
-		if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); } else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
-	}
-	public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { }
 	static bool Overlap(Bounds a, Bounds b, float eps) =>
 		a.min.x < b.max.x - eps && a.max.x > b.min.x + eps && a.min.y < b.max.y - eps && a.max.y > b.min.y + eps && a.min.z < b.max.z - eps && a.max.z > b.min.z + eps;
 
 	// Moves a body axis by axis, stopping at solid colliders that are not part of it; returns what it met.
-	internal static List<KeyValuePair<Collider, Vector3>> MoveBody(Component body, Transform tr, Vector3 motion, out CollisionFlags flags) {
+	internal static List<KeyValuePair<Collider, Vector3>> MoveBody(Transform tr, Vector3 motion, out CollisionFlags flags) {
 		flags = CollisionFlags.None;
 		var met = new List<KeyValuePair<Collider, Vector3>>();
 		var own = tr.go.GetComponentsInChildren<Collider>().Where(c => c.Live && !c.isTrigger).ToList();
@@ -284,7 +223,7 @@ public static class Physics {
 		// only what the move could reach: the body's bounds grown by the motion
 		Bounds reach = Union(own);
 		reach.extents += new Vector3(Mathf.Abs(motion.x), Mathf.Abs(motion.y), Mathf.Abs(motion.z)) + Vector3.one * 0.01f;
-		var solids = Colliders().Where(c => !c.isTrigger && !c.transform.IsChildOf(tr) && !own.Any(o => ignored.Contains((o, c))))
+		var solids = Colliders().Where(c => !c.isTrigger && !c.transform.IsChildOf(tr))
 			.Select(c => new KeyValuePair<Collider, Bounds>(c, c.Box)).Where(c => c.Value.Intersects(reach)).ToList();
 		// first out of what the body already sits in (after a change of shape), along the shallowest axis
 		foreach (var s in solids) {
@@ -343,7 +282,7 @@ public static class Physics {
 			if (rb.angularVelocity != Vector3.zero && !rb.freezeRotation && (c & RigidbodyConstraints.FreezeRotation) != RigidbodyConstraints.FreezeRotation)
 				rb.transform.rotation = Quaternion.AngleAxis(rb.angularVelocity.magnitude * Mathf.Rad2Deg * dt, rb.angularVelocity) * rb.transform.rotation;
 			Vector3 v = rb.velocity;
-			var met = MoveBody(rb, rb.transform, v * dt, out _);
+			var met = MoveBody(rb.transform, v * dt, out _);
 			foreach (var m in met) {
 				Vector3 n = m.Value;
 				for (int i = 0; i < 3; i++) if (n[i] != 0) { Vector3 nv = rb.velocity; nv[i] = 0; rb.velocity = nv; }
@@ -352,8 +291,8 @@ public static class Physics {
 				newContacts.Add((mine, m.Key));
 				if (contacts.Contains((mine, m.Key))) continue;
 				Vector3 other = m.Key.attachedRigidbody ? m.Key.attachedRigidbody.velocity : Vector3.zero;
-				rb.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = m.Key, relativeVelocity = other - v, contacts = new[] { new ContactPoint { normal = n, thisCollider = mine, otherCollider = m.Key } } }, SendMessageOptions.DontRequireReceiver);
-				m.Key.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = mine, relativeVelocity = v - other, contacts = new[] { new ContactPoint { normal = -n, thisCollider = m.Key, otherCollider = mine } } }, SendMessageOptions.DontRequireReceiver);
+				rb.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = m.Key, relativeVelocity = other - v }, SendMessageOptions.DontRequireReceiver);
+				m.Key.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = mine, relativeVelocity = v - other }, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		contacts = newContacts;
@@ -390,35 +329,25 @@ public static class Physics {
 }
 }
 
-namespace UnityEngine.AI { }
 namespace UnityEngine {
-public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
 public class NavMeshAgent : Behaviour, IEngineComponent {
-	public float speed = 3.5f, angularSpeed = 120, acceleration = 8, stoppingDistance, radius = 0.5f, height = 2, baseOffset;
-	public bool updateRotation = true, updatePosition = true, autoBraking = true, isStopped;
-	public ObstacleAvoidanceType obstacleAvoidanceType;
+	public float speed = 3.5f, stoppingDistance, radius = 0.5f;
 	[NonSerialized] Vector3 dest, vel; [NonSerialized] bool hasDest;
 	public Vector3 destination { get => hasDest ? dest : transform.position; set => SetDestination(value); }
 	public Vector3 velocity { get => vel; set => vel = value; }
-	public bool hasPath => hasDest;
-	public bool pathPending => false;
 	public float remainingDistance => hasDest ? Vector3.Distance(transform.position, dest) : 0;
 	public bool SetDestination(Vector3 target) { dest = target; hasDest = true; return true; }
-	public void ResetPath() { hasDest = false; vel = Vector3.zero; }
-	public void Stop() { isStopped = true; vel = Vector3.zero; }
-	public void Resume() { isStopped = false; }
-	public bool Warp(Vector3 p) { transform.position = p; return true; }
 	void IEngineComponent.ActiveChanged(bool on) { if (!on) vel = Vector3.zero; }
 	void IEngineComponent.Tick() {
-		if (!hasDest || isStopped) { vel = Vector3.zero; return; }
+		if (!hasDest) { vel = Vector3.zero; return; }
 		Vector3 to = dest - transform.position; float dist = to.magnitude;
 		if (dist <= Mathf.Max(stoppingDistance, 0.01f)) { vel = Vector3.zero; return; }
 		float step = Mathf.Min(speed * Time.deltaTime, dist - stoppingDistance);
 		vel = to / dist * speed;
-		if (updatePosition) transform.position += to / dist * Mathf.Max(step, 0);
+		transform.position += to / dist * Mathf.Max(step, 0);
 		Vector3 flat = new Vector3(to.x, 0, to.z);
-		if (updateRotation && flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
+		if (flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
 	}
 }
-public class NavMeshObstacle : Behaviour { public bool carving; public float radius = 0.5f, height = 2; public Vector3 size = Vector3.one, center; }
+public class NavMeshObstacle : Behaviour { public bool carving; public float height = 2; }
 }

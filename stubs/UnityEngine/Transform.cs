@@ -50,12 +50,7 @@ public class Transform : Component, IEnumerable {
 	}
 	public Transform root { get { Transform t = this; while (t.parentTr != null) t = t.parentTr; return t; } }
 	public int childCount => children.Count;
-	public Transform GetChild(int i) => children[i];
 	public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTr) if (t == p) return true; return false; }
-	public void DetachChildren() { foreach (var c in children.ToArray()) c.parent = null; }
-	public int GetSiblingIndex() => parentTr == null ? 0 : parentTr.children.IndexOf(this);
-	public void SetAsFirstSibling() { if (parentTr != null) { parentTr.children.Remove(this); parentTr.children.Insert(0, this); } }
-	public void SetAsLastSibling() { if (parentTr != null) { parentTr.children.Remove(this); parentTr.children.Add(this); } }
 	public Transform Find(string path) {
 		Transform t = this;
 		foreach (string part in path.Split('/')) {
@@ -82,7 +77,6 @@ public class Transform : Component, IEnumerable {
 	public Vector3 TransformDirection(Vector3 d) => rotation * d;
 	public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
 	public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-	public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
 
 	public void Translate(Vector3 v) { Translate(v, Space.Self); }
 	public void Translate(Vector3 v, Space relativeTo) { position += relativeTo == Space.World ? v : TransformDirection(v); }

@@ -81,7 +81,7 @@ public static class World {
 	// ---- life cycle ----
 	static bool IsEngineField(FieldInfo f) => f.DeclaringType.Assembly == typeof(Object).Assembly && f.DeclaringType.Namespace == "UnityEngine";
 	static bool Serialized(FieldInfo f) => !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType)
-		&& (IsEngineField(f) || f.IsPublic || f.IsDefined(typeof(SerializeField), false));
+		&& (IsEngineField(f) || f.IsPublic);
 	static IEnumerable<FieldInfo> Fields(Type t) {
 		for (; t != null && t != typeof(Object); t = t.BaseType)
 			foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
