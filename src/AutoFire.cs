@@ -30,15 +30,8 @@ public class AutoFire : MonoBehaviour {
 			if (hit.transform.name == "_Player" || hit.transform.name == "DetectCol") {
 				timer = fireRate;
 				GetComponent<AudioSource>().PlayOneShot(fireSound, AudioListener.volume);
-				playerLife.Hit(HitAngle(), true);
+				playerLife.Hit(RobotAI.HitAngle(transform.position), true);
 			}
 		}
-	}
-
-	// the angle of the player's hit marker: 180 in front of the view, 0 behind, 90 / -90 at the sides
-	float HitAngle () {
-		Transform cam = Camera.main.transform;
-		Vector3 dir = cam.InverseTransformDirection(transform.position - cam.position);
-		return 180f - Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg;
 	}
 }

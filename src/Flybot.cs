@@ -56,7 +56,7 @@ public class Flybot : MonoBehaviour {
 				hitTimer -= Time.deltaTime;
 				if (dist <= hitRange && hitTimer <= 0) {
 					hitTimer = hitRate;
-					playerLife.Hit(HitAngle(), true);
+					playerLife.Hit(RobotAI.HitAngle(transform.position), true);
 				}
 			}
 			else {
@@ -90,13 +90,6 @@ public class Flybot : MonoBehaviour {
 			return hit.transform.name == "_Player" || hit.transform.name == "DetectCol";
 		}
 		return false;
-	}
-
-	// the angle of the player's hit marker: 180 in front of the view, 0 behind, 90 / -90 at the sides
-	float HitAngle () {
-		Transform cam = Camera.main.transform;
-		Vector3 dir = cam.InverseTransformDirection(transform.position - cam.position);
-		return 180f - Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg;
 	}
 
 	void Attack () {

@@ -75,7 +75,7 @@ public class RobotAI : MonoBehaviour {
 				hitTimer -= Time.deltaTime;
 				if (dist <= hitRange && hitTimer <= 0) {
 					hitTimer = hitRate;
-					playerLife.Hit(HitAngle(), true);
+					playerLife.Hit(HitAngle(transform.position), true);
 				}
 			}
 			else {
@@ -98,10 +98,11 @@ public class RobotAI : MonoBehaviour {
 		return false;
 	}
 
-	// the angle of the player's hit marker: 180 in front of the view, 0 behind, 90 / -90 at the sides
-	float HitAngle () {
+	// the angle of the player's hit marker for a hit from `from`: 180 in front of the view, 0 behind,
+	// 90 / -90 at the sides (flybots and turrets hit the same way)
+	public static float HitAngle (Vector3 from) {
 		Transform cam = Camera.main.transform;
-		Vector3 dir = cam.InverseTransformDirection(transform.position - cam.position);
+		Vector3 dir = cam.InverseTransformDirection(from - cam.position);
 		return 180f - Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg;
 	}
 

@@ -89,9 +89,8 @@ public static class Input {
 	static Component hover;
 	internal static Component UnderMouse() {
 		Component best = null;
-		foreach (var g in World.Objects.Where(o => o.activeInHierarchy).ToArray())
-			foreach (var c in g.components)
-				if (c is GUIElement e && e.enabled && e.HitTest(mousePosition) && (best == null || c.transform.position.z >= best.transform.position.z)) best = c;
+		foreach (var e in World.Live<GUIElement>())
+			if (e.enabled && e.HitTest(mousePosition) && (best == null || e.transform.position.z >= best.transform.position.z)) best = e;
 		if (best != null) return best;
 		Camera cam = Camera.main;
 		if (cam != null && Physics.Raycast(cam.ScreenPointToRay(mousePosition), out RaycastHit hit, cam.farClipPlane, cam.cullingMask & ~(1 << 2)))
