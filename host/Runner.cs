@@ -11,12 +11,10 @@ public static class Runner {
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		World.Out = output;
 		World.Reset(seed);
-		// The host plays the Steam build of the game: achievements reach the Steam stand-in, which
-		// prints them (Steam itself is not signed in). The game's SteamManager would switch this off
-		// on Linux when not started as the game's own program, so no scene holds one.
-		SteamHelper.steam = true;
 		Scenes.Register();
 		World.LoadScene(scene);
+		// The game's Steam object comes with its first scene (Intro); a start at another scene gets it there.
+		if (scene != "Intro") Scenes.SteamObject();
 		string line;
 		while ((line = script.ReadLine()) != null && !World.QuitRequested) {
 			line = line.Trim();
@@ -39,6 +37,7 @@ public static class Runner {
 			case "press": HostInput.Press(HostInput.Key(rest)); World.Step(); break;
 			case "hold": HostInput.Hold(HostInput.Key(rest)); break;
 			case "release": HostInput.Release(HostInput.Key(rest)); break;
+			case "controller": HostInput.Controller(rest); break;
 			case "axis": HostInput.Axis(string.Join(" ", a.Take(a.Length - 1)), F(a[a.Length - 1])); break;
 			case "mouse": MoveMouse(rest, a); break;
 			case "click": MoveMouse(rest, a); HostInput.Press(KeyCode.Mouse0); World.Step(); break;

@@ -18,6 +18,10 @@ public class ArcadeTests {
 		Assert.Contains("[screen] TextMesh YourScore: You have failed in your quest!", end);
 		Assert.Contains("[sound] dead_scream", output);
 		Assert.Equal(2, Count(output, "[scene] " + scene + "\n"));
+
+		// the AZERTY layout, chosen at the title (Qwerty = 0): Z walks the man forward
+		Play.Run("Intro", "load " + scene + "\nwait 1\nhold Z\nwait 0.5\n", Prefs("Qwerty", 0));
+		Assert.True(Runner.Named("TheMan").transform.position.z > 1);
 	}
 
 	// The ship's cabinet: the zombies come from the man's south-west (225 degrees: 75 frames of D); he shoots the five

@@ -89,12 +89,13 @@ public class InteractionTests {
 
 	[Fact]
 	public void APageShowsAndIsKeptAndThePamphletTurnsToItsEnd() {
-		string output = Play.Run("Subway", Start + "goto -14 0 20\n" + Use("Sheet") + "frames 2\nscreen\npress E\nwait 0.3\nscreen\n"
+		string output = Play.Run("Subway", Start + "goto -14 0 20\n" + Use("Sheet") + "frames 2\nscreen\nwait 1.2\nshow Page0\npress E\nwait 0.3\nscreen\n"
 			+ "goto -16 0 20\n" + Use("Sheet") + "frames 2\npress Escape\nwait 0.3\n"
 			+ "goto -14 0 30\n" + Use("Pamphlet") + "frames 2\nscreen\npress E\nframes 2\nscreen\npress E\nframes 2\npress E\nwait 0.5\nscreen\n");
 		string[] s = Screens(output);
 		Assert.Contains("GUITexture Page0: page0", s[0]);
 		Assert.DoesNotContain("Page0", s[1]);
+		Assert.Contains("scale=(1, 1, 1)", Shown(output, "Page0"));
 		Assert.Equal(3, Count(output, "[sound] paperout on PaperOut"));
 		var pages = Runner.Named("_Game").GetComponent<StoredPages>().pages;
 		Assert.True(pages[0] && pages[1] && !pages[2]);

@@ -34,6 +34,9 @@ public class ShipSystemsTests {
 		foreach (var sound in new[] { "shuttleflight on Shuttle", "gateopen on GateSound1", "gateclose on GateSound1", "gateopen on GateSound2", "announcement0 on Speaker", "busdoor on BusDoor" })
 			Assert.Contains("[sound] " + sound, output);
 		Assert.Null(Runner.Named("_Player").transform.parent);
+		Assert.NotNull(Runner.Named("_Shuttle_"));
+		Assert.Equal(Color.green, Runner.Named("DockLamp").GetComponent<Light>().color);
+		Assert.NotEqual(0, Camera.main.cullingMask & 1 << 8);
 
 		string saved = Play.Run("Subway", "frames 60\nshow Shuttle\n", Saved());
 		Assert.DoesNotContain("shuttleflight", saved);

@@ -23,6 +23,10 @@ public class TitleTests {
 		Assert.Contains("[screen] GUIText Quit: Quit", Play.After(options, "[screen] camera"));
 		Assert.Contains("[screen] GUIText ChangeDiff: Difficulty:", Play.After(options, "[screen] camera", 1));
 		Assert.EndsWith("[log] Application.Quit\n", options);
+
+		Play.Run("Intro", "controller Pad\n" + Skip + "axis MenuJoyY -1\nframes 2\n");
+		Rect next = Runner.Named("Options").GetComponent<GUIText>().GetScreenRect();
+		Assert.Equal(new Vector3((int)next.center.x, (int)next.center.y, 0), Input.mousePosition);
 	}
 
 	[Fact]

@@ -12,6 +12,7 @@ public static partial class Scenes {
 		"ChangeDiff", "FOV", "ChangeQuality", "ChangeVsync", "FullScreen", "ApplyRes", "ResChange", "ViewControls" };
 
 	static void Intro() {
+		SteamObject();
 		var title = B.Obj("Title", pos: new Vector3(0, 2, -40));
 		var introText = B.Text("IntroText", "T I T L E", 0.5f, 0.75f, fontSize: 48);
 		introText.anchor = TextAnchor.MiddleCenter;

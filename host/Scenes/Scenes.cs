@@ -45,6 +45,14 @@ public static partial class Scenes {
 		return fps;
 	}
 
+	// The game's Steam object: SteamManager (an internal class of the game) reads SteamHelper's wantSteam
+	// and keeps itself across loads.
+	public static void SteamObject() {
+		var steam = B.Obj("SteamManager");
+		steam.Add<SteamHelper>(h => h.wantSteam = true);
+		steam.AddComponent("SteamManager");
+	}
+
 	// A loading scene: the eyes close, then the next level loads.
 	static void Loading(string name, string next) {
 		var cam = B.Obj("Main Camera", tag: "MainCamera");

@@ -97,6 +97,10 @@ static class SystemsParts {
 		var movers = new[] {
 			shuttle.Add<MoveRotateScale>(m => { m.toPos = stop; m.speed = 1; m.enabled = false; }),
 			shuttle.Add<MoveRotateScale>(m => { m.toPos = stop; m.enabled = false; }) };
+		// the flight's clip: the shuttle has docked when the dock's announcement comes (an animation event)
+		var docking = new AnimationClip("ShuttleArrival", 12);
+		docking.AddEvent(new AnimationEvent { time = 11.6f, functionName = "DoArrival" });
+		shuttle.Add<Animation>(an => an.clip = docking);
 		var bus = B.Obj("Bus", shuttle.transform);
 		Mats(bus, "shuttle", 8);
 		a.shuttleLights = B.Obj("ShuttleLights", shuttle.transform, new Vector3(0, 2.2f, 0));

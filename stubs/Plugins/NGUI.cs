@@ -1,5 +1,5 @@
 // Stand-ins for NGUI's UITexture, TweenColor and TweenScale, written for this project: the tweens really run,
-// moving a widget's colour or a transform's scale to the target over their duration.
+// moving a widget's colour or a transform's scale to the target over their duration, in unscaled time as NGUI's do.
 using UnityEngine;
 
 public class UITexture : MonoBehaviour {
@@ -13,7 +13,7 @@ public abstract class UITweener : MonoBehaviour {
 	protected abstract void Apply(float t);
 	protected void Restart(float d) { duration = d; factor = 0; enabled = true; }
 	void Update() {
-		factor = duration > 0 ? Mathf.Clamp01(factor + Time.deltaTime / duration) : 1f;
+		factor = duration > 0 ? Mathf.Clamp01(factor + Time.unscaledDeltaTime / duration) : 1f;
 		Apply(factor);
 		if (factor >= 1f) enabled = false;
 	}

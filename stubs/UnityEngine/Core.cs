@@ -39,7 +39,8 @@ public static class Application {
 	public static bool isEditor => false;
 	public static bool isWebPlayer => false;
 	public static bool isPlaying => true;
-	public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+	// the platform of the Windows build that the host plays
+	public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
 	public static int targetFrameRate { get; set; } = -1;
 	public static string loadedLevelName => World.CurrentScene;
 	public static int loadedLevel => World.Scenes.FindIndex(s => s.Key == World.CurrentScene);

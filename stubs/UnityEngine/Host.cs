@@ -13,6 +13,8 @@ public static class HostInput {
 	public static void Release(KeyCode k) { Input.Release(k); }
 	public static void Axis(string name, float value) { Input.SetAxis(name, value); }
 	public static void Mouse(float x, float y) { Input.mousePosition = new Vector3(x, y, 0); }
+	// Plugs in a game controller of that name; an empty name unplugs it.
+	public static void Controller(string name) { Input.joysticks = name.Length > 0 ? new[] { name } : new string[0]; }
 	public static KeyCode Key(string name) => (KeyCode)System.Enum.Parse(typeof(KeyCode), name, true);
 	// The screen point of an object: its GUI element's centre, or where the main camera sees it.
 	public static Vector3? ScreenPoint(GameObject g) {

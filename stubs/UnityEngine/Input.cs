@@ -23,7 +23,8 @@ public static class Input {
 	public static bool GetMouseButton(int b) => held.Contains(KeyCode.Mouse0 + b);
 	public static bool GetMouseButtonDown(int b) => down.Contains(KeyCode.Mouse0 + b);
 	public static bool GetMouseButtonUp(int b) => up.Contains(KeyCode.Mouse0 + b);
-	public static string[] GetJoystickNames() => new string[0];
+	internal static string[] joysticks = new string[0];
+	public static string[] GetJoystickNames() => (string[])joysticks.Clone();
 
 	static float Keys(KeyCode plus, KeyCode plus2, KeyCode minus, KeyCode minus2) =>
 		(held.Contains(plus) || held.Contains(plus2) ? 1f : 0f) - (held.Contains(minus) || held.Contains(minus2) ? 1f : 0f);
@@ -32,6 +33,9 @@ public static class Input {
 		switch (name) {
 			case "Horizontal": return Keys(KeyCode.D, KeyCode.RightArrow, KeyCode.A, KeyCode.LeftArrow);
 			case "Vertical": return Keys(KeyCode.W, KeyCode.UpArrow, KeyCode.S, KeyCode.DownArrow);
+			// the project's input settings for an AZERTY keyboard
+			case "Horizontal2": return Keys(KeyCode.D, KeyCode.RightArrow, KeyCode.Q, KeyCode.LeftArrow);
+			case "Vertical2": return Keys(KeyCode.Z, KeyCode.UpArrow, KeyCode.S, KeyCode.DownArrow);
 			default: return 0f;
 		}
 	}
@@ -81,7 +85,7 @@ public static class Input {
 		releaseAfter.Clear();
 	}
 	internal static void ResetState() {
-		held.Clear(); down.Clear(); up.Clear(); releaseAfter.Clear(); axes.Clear(); typed = "";
+		held.Clear(); down.Clear(); up.Clear(); releaseAfter.Clear(); axes.Clear(); typed = ""; joysticks = new string[0];
 		mousePosition = new Vector3(640, 360, 0); hover = null;
 	}
 

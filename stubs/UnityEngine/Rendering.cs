@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): rendering is state only. Cameras project points,
-// renderers hold their materials and know whether the main camera sees them; lights, particles,
-// animations and the rest keep their values.
+// renderers hold their materials and know whether the main camera sees them; animations play their clips and
+// send their events; lights, particles and the rest keep their values.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -158,10 +158,13 @@ public class ParticleEmitter : Component {
 }
 
 public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+public class AnimationEvent { public float time; public string functionName = ""; }
 public class AnimationClip : Object {
 	public float length = 1f;
 	public WrapMode wrapMode;
+	[NonSerialized] internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 	public AnimationClip(string name, float length) { this.name = name; this.length = length; }
+	public void AddEvent(AnimationEvent e) { events.Add(e); }
 }
 public class AnimationState {
 	public AnimationClip clip; public string name; public float speed = 1, time; public bool enabled;
@@ -199,7 +202,12 @@ public class Animation : Behaviour, IEngineComponent {
 	void IEngineComponent.ActiveChanged(bool on) { if (on && !wasOn && playAutomatically && clip) Play(); wasOn = on; }
 	void IEngineComponent.Tick() {
 		if (!isPlaying) return;
-		current.time += Time.deltaTime * current.speed;
+		var s = current; float from = s.time;
+		s.time += Time.deltaTime * s.speed;
+		// an event whose time the clip passes this frame is sent to the animated object
+		foreach (var e in s.clip.events.ToArray())
+			if (s.speed >= 0 ? from < e.time && e.time <= s.time : s.time <= e.time && e.time < from) go.SendMessage(e.functionName);
+		if (current != s) return;
 		if (current.clip.wrapMode == WrapMode.Loop) current.time = Mathf.Repeat(current.time, Mathf.Max(current.length, 1e-3f));
 		else if (current.speed >= 0 ? current.time >= current.length : current.time <= 0) Stop();
 	}

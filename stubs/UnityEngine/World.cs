@@ -124,7 +124,7 @@ public static class World {
 			bool on = active && mb.enabledField && mb.go != null && mb.go.activeInHierarchy && mb.alive;
 			if (on && !mb.onEnabled && mb.awoken) { mb.onEnabled = true; Messages.CallLifecycle(mb, "OnEnable"); }
 			else if (!on && mb.onEnabled) { mb.onEnabled = false; Messages.CallLifecycle(mb, "OnDisable"); }
-			if (!mb.go.activeInHierarchy) { StopCoroutines(mb, x => true); CancelInvokes(mb, null); }
+			if (!mb.go.activeInHierarchy) StopCoroutines(mb, x => true);
 		} else if (c is IEngineComponent ec) ec.ActiveChanged(active && c.IsEnabled);
 	}
 
@@ -269,7 +269,6 @@ public static class World {
 		coroutines.RemoveAll(c => c.done);
 	}
 	internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat) {
-		if (!owner.go.activeInHierarchy) return;
 		invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
 	}
 	internal static void CancelInvokes(MonoBehaviour owner, string method) {
@@ -280,7 +279,7 @@ public static class World {
 		foreach (var i in invokes.ToArray()) {
 			if (!invokes.Contains(i) || Time.time < i.at - 1e-5f) continue;
 			if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
-			if (!i.owner.alive || !i.owner.go.activeInHierarchy) { invokes.Remove(i); continue; }
+			if (!i.owner.alive) { invokes.Remove(i); continue; }
 			var m = Messages.Pick(i.owner.GetType(), i.method, null, false);
 			if (m == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 			else Messages.Invoke(i.owner, m, new object[0], false);
