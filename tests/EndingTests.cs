@@ -83,8 +83,8 @@ public class EndingTests {
 	[Fact]
 	public void AchievementsOfDifferentCallersReachSteam() {
 		string output = Play.Run("Subway", Start + "goto -14 0 30\nlook Pamphlet\n" + string.Concat(Enumerable.Repeat("press E\nwait 0.3\n", 5))
-			+ "goto 80 0 28\nlook ThirdDoor\npress E\nwait 0.5\n");
-		foreach (string id in new[] { "cheev_read", "cheev_stay" })
+			+ "goto -26 0 0\nlook Shower\npress E\ngoto -26 0 2.2\nwait 0.5\n" + "goto 80 0 28\nlook ThirdDoor\npress E\nwait 0.5\n");
+		foreach (string id in new[] { "cheev_read", "cheev_shower", "cheev_stay" })
 			Assert.Single(output.Split('\n'), l => l == "[achievement] " + id);
 	}
 

@@ -21,7 +21,7 @@ public class PlayerTests {
 		Assert.Contains("AudioReverbZone", cams[0]);
 		Assert.DoesNotContain("AudioReverbZone", cams[1]);
 		Assert.True(Play.Positions(output, "Main Camera")[2].y < 1f);
-		Assert.Equal(0.9f, Runner.Named("_Player").GetComponent<CharacterController>().height, 3);
+		Assert.Equal(1f, Runner.Named("_Player").GetComponent<CharacterController>().height, 3);
 	}
 
 	[Fact]

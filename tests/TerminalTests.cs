@@ -46,7 +46,8 @@ public class TerminalTests {
 		string prefs = Play.NewPrefs();
 		string output = Play.Run("Subway", "wait 2.5\n" + Click("ShowerCameraChoices", 17.2f) + "show CamChooser\n"
 			+ "look CamChooser\n" + Step(17.5f) + "show TerminalCam2\n" + Click("CloseButton2", 17.8f) + "show TerminalCam2\n"
-			+ Click("CloseButton", 17.5f) + "show CamChooser\n" + Click("Disable", 18.5f) + Step(18.8f) + "screen\n" + Save, prefs);
+			+ Click("CloseButton", 17.5f) + "show CamChooser\n" + Click("Disable", 18.5f) + Step(18.8f) + "screen\n" + Save
+			+ Click("Contact", 19) + "wait 4.5\nscreen\n" + Click("List", 19.3f) + "screen\n", prefs);
 		Assert.Contains("BoxCollider", Shown(output, "CamChooser"));
 		Assert.Contains("Camera", Shown(output, "TerminalCam2"));
 		Assert.DoesNotContain("Camera", Shown(output, "TerminalCam2", 1));
@@ -54,6 +55,10 @@ public class TerminalTests {
 		Assert.Contains("TextMesh TurretStatus: Turrets: Offline", output);
 		Assert.Contains("TextMesh CameraStatus: Cameras: Offline", output);
 		Assert.Contains("[screen] Turrets = 1", output);
+		string contact = Play.After(output, "[sound] click on Contact"), list = Play.After(output, "[sound] click on List");
+		Assert.Contains("TextMesh ContactText: No answer", contact.Split("[sound] click on List")[0]);
+		Assert.Contains("TextMesh ListText: Crew list", list);
+		Assert.DoesNotContain("ContactText", list);
 
 		output = Play.Run("Subway", "wait 1\nscreen\n", prefs);
 		Assert.Contains("TextMesh TurretStatus: Turrets: Offline", output);
@@ -103,6 +108,6 @@ public class TerminalTests {
 		PlayerPrefs.SetInt("HasSaved", 1);
 		PlayerPrefs.SetString("DestCoords", coords);
 		Play.Run("Subway", "frames 1\n", prefs);
-		Assert.Equal(name, Runner.Named("ShipStatus").GetComponent<ShipStatus>().destName);
+		Assert.Equal(name, Runner.Named("_Game").GetComponent<ShipStatus>().destName);
 	}
 }

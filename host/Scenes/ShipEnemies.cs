@@ -93,7 +93,7 @@ public static partial class Scenes {
 		var e = s.enemies;
 		var debris = EnFx("RobotDebris", "robotexplode", "Head", "Arm", "Leg");
 		var hunter = EnRobot(B.Obj("Enemy", e, new Vector3(-60, 0, 86)), "HunterEye", debris, 2);
-		var wake = B.Obj("WakeTrigger", pos: new Vector3(-60, 1, 78));
+		var wake = B.Obj("WakeTrigger", pos: new Vector3(-60, 1, 78), layer: 2);
 		wake.Box(new Vector3(4, 2, 1.5f), true); wake.Add<MeshRenderer>();
 		wake.Add<TriggerEnemy>(t => t.enemy = hunter);
 		for (int i = 0; i < 3; i++) EnRobot(B.Obj("Enemy", e, new Vector3(-40 + 3 * i, 0, 70)), "Robot" + (i + 1), debris);

@@ -80,12 +80,13 @@ static class InteractionProps {
 		var dresser = B.Obj("Dresser", pos: new Vector3(-18, 0.8f, 1.5f));
 		var drawer = Prop("Great", Vector3.zero, new Vector3(0.5f, 0.2f, 0.4f), dresser.transform, "drawer");
 		drawer.Add<GrateMove>(g => { g.grate = false; g.destroy = false; g.canBack = true; g.checkGo = false; g.speed = 0.1f; g.toPos = new Vector3(0, 0, -0.35f); });
-		drawer.Add<InteractText>(t => t.theText = "Use drawer");
 		drawer.Add<SaveHelper>(h => { h.typeID = "Drawer"; h.numID = "1"; });
+		drawer.Add<InteractText>(t => t.theText = "Use drawer");
 
 		var shower = Prop("Shower", new Vector3(-26, 1.3f, 1.5f), new Vector3(0.15f, 0.15f, 0.1f), clip: "showerhandle");
 		shower.Add<RotateAnimate>(r => r.toRot = new Vector3(0, 0, 90));
 		var water = B.Obj("ShowerWater", pos: new Vector3(-26, 1.5f, 2f)); water.Add<ParticleSystem>(); Sound(water, "showerwater", 5, true).playOnAwake = true;
+		B.Obj("ShowerHit", water.transform, new Vector3(0, -0.5f, 0.3f), layer: 2).Box(new Vector3(1, 2, 1), true); // the running water hurts
 		var steam = B.Obj("ShowerSteam", pos: new Vector3(-26, 2f, 2f)); steam.Add<ParticleSystem>();
 		water.SetActive(false); steam.SetActive(false);
 		shower.Add<ButtonDoor>(b => { b.door = water; b.door2 = steam; });

@@ -167,7 +167,7 @@ static class SystemsParts {
 		B.Obj("LiftWall", pos: new Vector3(62, 2, -27)).Box(new Vector3(1.6f, 4, 0.2f));
 		var ghost = B.Obj("LiftGhost", pos: new Vector3(62, 4, -22));
 		ghost.Add<MeshRenderer>(r => r.enabled = false);
-		B.Obj("GhostMover", ghost.transform).Add<MoveRotateScale>(m => { m.toPos = new Vector3(0, 0, 3); m.enabled = false; });
+		ghost.Add<MoveRotateScale>(m => { m.toPos = new Vector3(62, 4, -19); m.enabled = false; });
 		var up = B.Obj("LiftUp", pos: new Vector3(62, 1, -28));
 		up.Box(new Vector3(1.6f, 2, 1.6f), true);
 		Sound(up, "liftup", 6);

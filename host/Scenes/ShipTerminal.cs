@@ -1,5 +1,5 @@
 // The ship's terminals (x 10..40, z 10..40): the office terminal at z = 20 (e-mails, save, cameras, the
-// Disable buttons of the turrets and security cameras) and the cockpit at z = 30 (the nav keypad at
+// Disable buttons of the turrets and security cameras, Contact and List) and the cockpit at z = 30 (the nav keypad at
 // x = 20 + 0.25 * digit, ClearNav, DefaultNav, Go; the autopilot and orbit-lock toggles at x = 25..25.3).
 // ComputerConsole (on _Game) casts from the camera onto layer 16 and acts on the button by its name;
 // every button sits at eye height (y = 1.6), so a player 1 m in front of a row reaches each one.
@@ -86,6 +86,15 @@ public static partial class Scenes {
 		close.Add<ConsoleButton>(c => { c.otherTexts = choices; c.otherButtons = new[] { show }; });
 		close2.Add<ConsoleButton>(c => { c.otherTexts = choices; c.otherButtons = new[] { close2 }; });
 
+		// Contact calls the company (its text gains dots, then newText), List shows the crew list; each hides the other's text
+		Renderer ScreenText(string name, float x, string text) {
+			var label = TermLabel(name, office, new Vector3(x, 0.2f, -0.02f), text);
+			return label.gameObject.Add<MeshRenderer>(r => r.enabled = false);
+		}
+		Renderer contactText = ScreenText("ContactText", 3.0f, "Contacting"), listText = ScreenText("ListText", 3.3f, "Crew list");
+		TermButton("Contact", office, 3.0f).Add<ConsoleButton>(c => { c.eText = contactText; c.newText = "No answer"; c.otherTexts = new[] { listText.gameObject }; });
+		TermButton("List", office, 3.3f).Add<ConsoleButton>(c => { c.eText = listText; c.otherTexts = new[] { contactText.gameObject }; });
+
 		// Disable: the turrets (buttonType 1, button1) and the security cameras (2, button2); the enemies add
 		// their sentries to turretsToDisable and camerasToDisable
 		Transform Disable(string status, float x, int type, string text, string newText) {
@@ -98,7 +107,7 @@ public static partial class Scenes {
 		console.button2 = Disable("CameraStatus", 2.7f, 2, "Cameras: Online", "Cameras: Offline");
 
 		// the cockpit: the nav keypad types the coordinates into ShipStatus; Go checks them
-		var status = B.Obj("ShipStatus", s.game.transform).Add<ShipStatus>();
+		var status = s.game.GetComponent<ShipStatus>();
 		var nav = B.Obj("NavConsole", pos: new Vector3(20, 1.6f, 30)).transform;
 		for (int d = 0; d < 10; d++) TermButton("NavButton", nav, 0.25f * d).Add<TextMesh>(t => t.text = d.ToString()).gameObject.Add<ConsoleButton>();
 		TermButton("ClearNav", nav, 2.5f).Add<ConsoleButton>();

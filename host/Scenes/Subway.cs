@@ -54,7 +54,7 @@ public static partial class Scenes {
 
 	static void Player(Ship s) {
 		s.player = B.Obj("_Player", pos: new Vector3(0, 0, 0), tag: "Player", layer: 11);
-		var cc = s.player.Add<CharacterController>(c => { c.height = 1.8f; c.radius = 0.4f; c.center = new Vector3(0, 0.9f, 0); });
+		var cc = s.player.Add<CharacterController>(c => { c.height = 2; c.radius = 0.4f; c.center = new Vector3(0, 1, 0); });
 		s.player.Add<vp_FPSController>(c => { c.MotorAcceleration = 0.1f; c.MotorJumpForce = 0.13f; });
 		B.Obj("Target", s.player.transform, new Vector3(0, 1.4f, 0));
 		// the player's trigger: a kinematic body, so the triggers it walks into (doors, elevators, vents) meet it
@@ -151,6 +151,7 @@ public static partial class Scenes {
 		s.game.Add<StoredPages>(p => { p.pages = new bool[0]; p.pageObj = new GameObject[0]; });
 		s.lights = s.game.Add<LightManager>();
 		s.game.Add<CheevHelper>();
+		s.game.Add<ShipStatus>(); // wakes before SaveGame, which loads the course into it (the terminal sets it up)
 		s.save = s.game.Add<SaveGame>(g => {
 			g.player = s.player.transform; g.shooter = s.fps; g.contrl = s.player.GetComponent<vp_FPSController>();
 			g.guns = new bool[3]; g.gunz = new GameObject[3]; g.enemy = new bool[0]; g.auxThing = new bool[8]; g.server = new bool[3];
