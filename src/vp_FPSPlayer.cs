@@ -2,7 +2,8 @@
  * The player's hands and feet (on the player root, beside vp_FPSController). Each frame it reads the input
  * through cInput and drives the parts of the player:
  * - Move Forward/Back/Left/Right: the controller walks while the key is held (it wants the call every frame).
- *   Jump jumps. Run (pressed, until let go) sets isRunning and the "Run" state: the controller's motor runs
+ *   Jump jumps. No move is read while the arcade cabinet is played (its keys move the cabinet's man).
+ *   Run (pressed, until let go) sets isRunning and the "Run" state: the controller's motor runs
  *   RunMultiplier times faster unless crouching. Crouch switches isCrouching and the "Crouch" state, as a
  *   toggle or while held (OptionsMenu.toggleCrouch 1 or 0); the controller is made compact while the state
  *   is on. Zoom (or the left trigger) holds the "Zoom" state. States are set on all the player's
@@ -10,15 +11,16 @@
  * - Weapons are the vp_FPSWeapon children of weaponCamera, numbered from 1 in the order of their names
  *   ("1...", "2Shotgun" ...). Only the current one is active, or the first while none has been chosen
  *   (CurrentWeaponID 0), so CurrentWeapon and CurrentShooter always answer. dontFire means the gun is put
- *   away: the weapon camera is off and nothing fires. TurnOnGun takes it out (the first gun held when none
- *   was chosen) or puts it away, and tells the crosshair (EnableMe/DisableMe). SetWeapon while the gun is
- *   out switches guns: isSwitching holds for SwitchTime.
+ *   away: the weapon camera is off and nothing fires. TurnOnGun takes it out (when none was chosen, the
+ *   loaded game's weapon if it is held, else the first gun held) or puts it away, and tells the crosshair
+ *   (EnableMe/DisableMe). SetWeapon while the gun is out switches guns: isSwitching holds for SwitchTime.
  * - Firing: a press of Shoot fires the current shooter once (Fire); holding on after that frame fills
  *   fireGuage from 0 to 1 in ChargeTime seconds, and letting go of a full gauge fires the charged shot
  *   (Fire2). Reload refills the magazine. The right trigger counts as Shoot: isup climbs to 1 on the frame after it is pulled (a press)
  *   and falls to -2 when let go, as the arcade reads it. Nothing fires or charges while the gun is away or
  *   switching, while haltFire (seconds) runs down, while turnOff is set (floating in a lift), while holding
- *   the ball, or while the view rests on a terminal (looking) or on the arcade cabinet (looking2).
+ *   the ball, while the inventory is open, or while the view rests on a terminal (looking) or on the arcade
+ *   cabinet (looking2).
  * lights, lights2, ventSound and engineSounds are the player's lights and sounds that vp_FPSController
  * switches.
  */
@@ -64,6 +66,8 @@ public class vp_FPSPlayer : vp_Component
 	protected bool m_Zooming;
 	protected bool m_WeaponStatesOff;
 	protected float m_WeaponStatesTime;
+	protected Inventory m_Inventory;
+	protected Arcade m_Arcade;
 
 	public int CurrentWeaponID
 	{
@@ -95,6 +99,8 @@ public class vp_FPSPlayer : vp_Component
 		// the weapons woke with the scene; only the current one stays out
 		ShowCurrentWeapon();
 		m_WalkAcceleration = m_Controller.MotorAcceleration;
+		m_Inventory = FindObjectOfType<Inventory>();
+		m_Arcade = FindObjectOfType<Arcade>();
 		weaponCamera.GetComponent<Camera>().enabled = !dontFire;
 	}
 
@@ -115,7 +121,8 @@ public class vp_FPSPlayer : vp_Component
 				SetWeaponState(state, true);
 		}
 
-		UpdateMoves();
+		if (!m_Arcade.isPlaying)
+			UpdateMoves();
 		UpdateStates();
 		UpdateFiring();
 
@@ -195,7 +202,7 @@ public class vp_FPSPlayer : vp_Component
 		bool pressed = cInput.GetKeyDown("Shoot") || isup == 1;
 		bool held = cInput.GetKey("Shoot") || isup > 0;
 
-		if (dontFire || isSwitching || haltFire > 0.0f || turnOff || ball || looking || looking2)
+		if (dontFire || isSwitching || haltFire > 0.0f || turnOff || ball || m_Inventory.show || looking || looking2)
 		{
 			fireGuage = 0.0f;
 			m_Charging = false;
@@ -254,8 +261,9 @@ public class vp_FPSPlayer : vp_Component
 	{
 		if (dontFire)
 		{
+			int saved = SaveGame.saveG.currentWeapon;
 			if (m_CurrentWeaponID == 0)
-				SetWeapon(hasGun ? 1 : hasGun2 ? 2 : hasGun3 ? 3 : 1);
+				SetWeapon((saved == 1 && hasGun) || (saved == 2 && hasGun2) || (saved == 3 && hasGun3) ? saved : hasGun ? 1 : hasGun2 ? 2 : hasGun3 ? 3 : 1);
 			dontFire = false;
 			weaponCamera.GetComponent<Camera>().enabled = true;
 			crosshair.BroadcastMessage("EnableMe", SendMessageOptions.DontRequireReceiver);

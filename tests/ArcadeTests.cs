@@ -40,6 +40,14 @@ public class ArcadeTests {
 	}
 
 	[Fact]
+	public void AtTheShipCabinetTheMoveKeysMoveTheManNotThePlayer() {
+		string output = Play.Run("Subway", "wait 2.5\ngoto 4 0 6\nlook ArcadeCabinet\npress E\nwait 3\nshow TheMan\nhold W\nwait 2\nrelease W\nshow TheMan\n");
+		var man = Play.Positions(output, "TheMan");
+		Assert.True((man[1] - man[0]).magnitude > 1);
+		Assert.DoesNotContain("[sound] step", Play.After(output, "[screen] TheMan"));
+	}
+
+	[Fact]
 	public void FlappyBotStartsOnAKeyScoresThroughAGapAndKeepsTheBestWhenItFalls() {
 		string flaps = Times(2, "press Space\nwait 0.6\n") + Times(4, "press Space\nwait 0.4\n") + Times(2, "press Space\nwait 0.6\n");
 		string output = Play.Run("FlappyBot", "wait 1\nscreen\npress Space\n" + flaps + "wait 2\nscreen\nprefs\npress Space\nframes 1\n", Prefs("TheDifficulty", 0));

@@ -50,6 +50,14 @@ public class InventoryTests {
 	}
 
 	[Fact]
+	public void ClicksInTheOpenInventoryNeitherFireNorCharge() {
+		string output = Play.Run("Subway", Start + "look PistolGun\npress E\nwait 0.5\n" + Open + "click 100 100\nhold Mouse0\nwait 1.2\n");
+		Assert.DoesNotContain("1PistolFire", output);
+		Assert.True(Runner.Named("_Game").GetComponent<Inventory>().show);
+		Assert.Equal(0, Runner.Named("_Player").GetComponent<vp_FPSPlayer>().fireGuage);
+	}
+
+	[Fact]
 	public void AllPagesAndAudiologsCountedGiveTheirAchievements() {
 		string pages = "goto -14 0 20\nlook Sheet\n" + string.Concat(Enumerable.Range(0, 30).Select(i => $"goto {-14 - 2 * i} 0 20\npress E\nframes 2\npress E\nframes 2\n"));
 		string logs = "goto -18 0 30\nlook audiolog\n" + string.Concat(Enumerable.Range(0, 14).Select(i => $"goto {-18 - 3 * i} 0 30\npress E\nframes 2\n"));

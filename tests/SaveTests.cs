@@ -29,6 +29,15 @@ public class SaveTests {
 	}
 
 	[Fact]
+	public void TheWeaponOutAtTheSaveIsOutAfterTheLoad() {
+		string prefs = Play.NewPrefs();
+		Play.Run("Subway", Start + "look PistolGun\npress E\nwait 0.5\nlook Gun2\npress E\nwait 0.5\n" + SaveQuit, prefs);
+		string output = Play.Run("Subway", "wait 3\npress Mouse0\nwait 0.5\n", prefs);
+		Assert.Equal(2, Runner.Named("_Player").GetComponent<vp_FPSPlayer>().CurrentWeaponID);
+		Assert.Contains("[sound] 2Gun2Fire", output);
+	}
+
+	[Fact]
 	public void AFirstStartHasNoSaveAndTheShipAsItStarts() {
 		string output = Play.Run("Subway", Start + "prefs\n");
 		Assert.Contains("[screen] HasSaved = 0", output);
