@@ -13,8 +13,8 @@ public static class Runner {
 		World.Reset(seed);
 		Scenes.Register();
 		World.LoadScene(scene);
-		// The game's Steam object comes with its first scene (Intro); a start at another scene gets it there.
-		if (scene != "Intro") Scenes.SteamObject();
+		// The game's Steam object comes with its first scene (Intro); a start at a scene without one gets it there.
+		if (Named("SteamManager") == null) Scenes.SteamObject();
 		string line;
 		while ((line = script.ReadLine()) != null && !World.QuitRequested) {
 			line = line.Trim();

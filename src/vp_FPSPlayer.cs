@@ -261,9 +261,12 @@ public class vp_FPSPlayer : vp_Component
 	{
 		if (dontFire)
 		{
-			int saved = SaveGame.saveG.currentWeapon;
 			if (m_CurrentWeaponID == 0)
-				SetWeapon((saved == 1 && hasGun) || (saved == 2 && hasGun2) || (saved == 3 && hasGun3) ? saved : hasGun ? 1 : hasGun2 ? 2 : hasGun3 ? 3 : 1);
+			{
+				int saved = SaveGame.saveG.currentWeapon;
+				bool holdsSaved = (saved == 1 && hasGun) || (saved == 2 && hasGun2) || (saved == 3 && hasGun3);
+				SetWeapon(holdsSaved ? saved : hasGun ? 1 : hasGun2 ? 2 : hasGun3 ? 3 : 1);
+			}
 			dontFire = false;
 			weaponCamera.GetComponent<Camera>().enabled = true;
 			crosshair.BroadcastMessage("EnableMe", SendMessageOptions.DontRequireReceiver);

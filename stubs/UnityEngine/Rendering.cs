@@ -205,7 +205,7 @@ public class Animation : Behaviour, IEngineComponent {
 		var s = current; float from = s.time;
 		s.time += Time.deltaTime * s.speed;
 		// an event whose time the clip passes this frame is sent to the animated object
-		foreach (var e in s.clip.events.ToArray())
+		foreach (var e in s.clip.events)
 			if (s.speed >= 0 ? from < e.time && e.time <= s.time : s.time <= e.time && e.time < from) go.SendMessage(e.functionName);
 		if (current != s) return;
 		if (current.clip.wrapMode == WrapMode.Loop) current.time = Mathf.Repeat(current.time, Mathf.Max(current.length, 1e-3f));
