@@ -80,7 +80,7 @@ public class DestructMe : MonoBehaviour
 			}
 			this.guitext[0].text = "Press " + cInput.GetText("Flashlight") + " to use the flashlight.";
 			this.guitext[0].text = this.guitext[0].text.Replace("Alpha", string.Empty).Replace("Mouse", "Mouse ").Replace("Keypad", string.Empty);
-			if (Time.timeScale == 1f)
+			if (Time.timeScale == 1f && !cInput.GetKey("Flashlight"))
 			{
 				this.guitext[0].lineSpacing = 1f;
 				this.guitext[1].lineSpacing = 1.35f;
@@ -132,7 +132,7 @@ public class DestructMe : MonoBehaviour
 				{
 					Material mat = materials[i];
 					mat.shader = this.theShader;
-					mat.color = Color.Lerp(this.thisRenderer.material.color, this.colorEnd, Time.deltaTime * this.fadeSpeed);
+					mat.color = Color.Lerp(mat.color, this.colorEnd, Time.deltaTime * this.fadeSpeed);
 				}
 			}
 			else

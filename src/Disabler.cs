@@ -46,12 +46,20 @@ public class Disabler : MonoBehaviour
 				this.audioDist = this.thingAudio.maxDistance + 1f;
 			}
 		}
-		this.hasAudio = false;
+		else
+		{
+			this.hasAudio = false;
+		}
 	}
 	private void DelAdd()
 	{
 		CamMessager.main.OnCamEnable += new CamMessager.CamMsg(CheckNearCamera);
 		CamMessager.main.OnCloseNear += new CamMessager.CamMsg(CameraDisabled);
+	}
+	private void OnDestroy()
+	{
+		CamMessager.main.OnCamEnable -= new CamMessager.CamMsg(CheckNearCamera);
+		CamMessager.main.OnCloseNear -= new CamMessager.CamMsg(CameraDisabled);
 	}
 	private void Update()
 	{

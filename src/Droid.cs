@@ -248,7 +248,7 @@ public class Droid : MonoBehaviour
 		}
 		if (Options.difficulty <= 0f && this.moveSpeed != 2f)
 		{
-			this.moveSpeed = 10f;
+			this.moveSpeed = 5f;
 		}
 		else if (Options.difficulty == 1f && this.moveSpeed != 2f)
 		{

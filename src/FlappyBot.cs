@@ -92,6 +92,7 @@ void PlayerDie ()
 
 endText.SetActive(true);
 dead = true;
+CancelInvoke("ScoreOnce");
 deadText.text = "Game Over\n";
 GetComponent<Rigidbody>().velocity = Vector3.zero;
 Instantiate(explosion, center.position, Quaternion.identity);

@@ -63,7 +63,10 @@ public class FlyCamera : MonoBehaviour
                 newpos.y ++;
                 player.transform.position = newpos;
             }
-            player.transform.position = transform.position;
+            else
+            {
+                player.transform.position = transform.position;
+            }
             
             player.SetActive(true);
             GetComponent<AudioListener>().enabled = false;

@@ -97,9 +97,9 @@ public class GrateMove : MonoBehaviour
         this.fromPos = base.transform.localPosition;
         if (this.grate)
         {
-            // Example: a grate at (10, 0, 4) with ex set gets toPos (8.5, 0, 4); with ex cleared
-            // it gets (10, 0, 2.5).
-            this.toPos = base.transform.position;
+            // Example: a grate at local (10, 0, 4) with ex set gets toPos (8.5, 0, 4); with ex
+            // cleared it gets (10, 0, 2.5).
+            this.toPos = base.transform.localPosition;
             if (this.ex)
             {
                 this.toPos.x = this.toPos.x - 1.5f;

@@ -270,7 +270,7 @@ public class Life : MonoBehaviour {
 				GameObject temp = (GameObject) Instantiate(brokeDome2, brokeDome2.transform.position, brokeDome2.transform.rotation);
 				temp.SetActive(true);
 				
-				temp.transform.localScale = brokeDome.transform.localScale;
+				temp.transform.localScale = brokeDome2.transform.localScale;
 				temp.GetComponent<Rigidbody>().AddForce(Vector3.up * 500.0f);
 			}
 			
@@ -927,7 +927,7 @@ public class Life : MonoBehaviour {
 			transform.parent.GetComponent<Life>().CheckDead();
 		}
 		
-		if(transform.parent.GetComponent<SaveHelper>()) {
+		if(transform.parent && transform.parent.GetComponent<SaveHelper>()) {
 			SaveHelper sh = transform.parent.GetComponent<SaveHelper>();
 			sh.StartCoroutine(sh.typeID);
 		}

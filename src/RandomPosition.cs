@@ -63,7 +63,7 @@ public class RandomPosition : MonoBehaviour {
 				
 				// An empty componentToAdd skips this step in both directions.
 				if(componentToAdd.Length > 0) {
-					target.gameObject.AddComponent<ButtonDoor>();
+					target.gameObject.AddComponent(System.Type.GetType(componentToAdd));
 				}
 				
 				changed = true;

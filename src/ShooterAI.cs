@@ -210,8 +210,8 @@ public class ShooterAI : MonoBehaviour
         {
             trapObject.SetActive(false);
         }
-        appendages.GetComponentInChildren<Light>().color = Color.white;
-		appendages.GetComponentInChildren<Light>().flare = this.flares[0];
+        appendages.GetComponentInChildren<Light>(true).color = Color.white;
+		appendages.GetComponentInChildren<Light>(true).flare = this.flares[0];
 		this.viewCone.enabled = true;
 		notify = false;
         if (theBase)
@@ -229,8 +229,8 @@ public class ShooterAI : MonoBehaviour
         {
             trapObject.SetActive(false);
         }
-        appendages.GetComponentInChildren<Light>().color = Color.white;
-        appendages.GetComponentInChildren<Light>().flare = this.flares[0];
+        appendages.GetComponentInChildren<Light>(true).color = Color.white;
+        appendages.GetComponentInChildren<Light>(true).flare = this.flares[0];
         this.viewCone.enabled = true;
         notify = false;
         if (theBase)

@@ -31,7 +31,7 @@ using UnityEngine;
 					transform.position = Vector3.Lerp(transform.position, oldPos + Random.insideUnitSphere * 20f, speed * Time.deltaTime);
 					if (doRot)
 					{
-						transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, oldRot + Random.insideUnitSphere * 2f, speed * Time.deltaTime);
+						transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(oldRot + Random.insideUnitSphere * 2f), speed * Time.deltaTime);
 					}
 				}
 			}

@@ -109,6 +109,9 @@ class SteamManager : MonoBehaviour {
 	}
 
 	void OnDestroy() {
+		if (m_instance != this) {
+			return;
+		}
 		m_instance = null;
 
 		if (!SteamHelper.steam) {

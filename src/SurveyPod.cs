@@ -56,6 +56,7 @@ public class SurveyPod : MonoBehaviour {
 			DoHome();
 		}
 		if(playerLife.isBlack && onPatrol){
+			onHome = true;
 			DoHome();
 		}
 	}

@@ -29,10 +29,11 @@ void Start()
 m_timer = Random.value+Random.value;
 
 xan = GameObject.FindGameObjectWithTag("Player").GetComponent<Xanadius>();
-tracker = new GameObject();
+if(!tracker) tracker = new GameObject();
 tracker.transform.name = "tracker";
-mommy = new GameObject();
+if(!mommy) mommy = new GameObject();
 mommy.transform.name = "XanEnemyParent";
+mommy.transform.position = Vector3.zero;
 this.transform.parent = mommy.transform;
 cam = GameObject.Find("XanadiusCamera").GetComponent<Camera>();
 screenBounds = cam.ScreenToWorldPoint (new Vector3 (Screen.width-100, Screen.height-100, 100));

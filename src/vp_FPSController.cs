@@ -312,7 +312,7 @@ public class vp_FPSController : vp_Component
 	void TurnGunLights (bool go)
 	{
 		if (!go) {
-						for (int i = 0; i < mainlights.Length -1; i++) {
+						for (int i = 0; i < mainlights.Length; i++) {
 								mainlights [i].cullingMask = LayerMaskHelper.EverythingBut (31);
 						}
 						mediaLight.SetActive (false);

@@ -62,7 +62,11 @@ public class ArcadeTests {
 	[Fact]
 	public void ShooterShipFliesFiresCountsItsKillsUntilAShotHitsIt() {
 		string sweeps = Times(3, "hold W\nwait 1\nrelease W\nhold S\nwait 2\nrelease S\nhold W\nwait 1\nrelease W\n");
-		string output = Play.Run("Shooter", "wait 2\nhold D\nwait 0.5\nrelease D\nshow PlayerShip\nhold Mouse0\n" + sweeps + "screen\nprefs\nrelease Mouse0\npress Space\nframes 1\n");
+		string play = "wait 2\nhold D\nwait 0.5\nrelease D\nshow PlayerShip\nhold Mouse0\n" + sweeps;
+		Play.Run("Shooter", play);
+		// an enemy that comes round again or is shot keeps its one tracker
+		Assert.Equal(Object.FindObjectsOfType<XanEnemy>().Length, StandIn.World.Objects.Count(g => g.name == "tracker"));
+		string output = Play.Run("Shooter", play + "screen\nprefs\nrelease Mouse0\npress Space\nframes 1\n");
 		Assert.Contains("PlayerShip active=True (self True) position=(-40, 0, 100)", output);
 		string score = Regex.Match(output, @"GUIText Score: Score: (\d+)\n\[screen\] GUIText Best: Best: \1\n").Groups[1].Value;
 		Assert.True(int.Parse(score) > 0);

@@ -118,7 +118,7 @@ public class EndingTests {
 		Assert.StartsWith(" FlyCamera at (0, 2, 0)", screens[2]);
 		Vector3 landed = Play.Positions(output, "_Player")[0];
 		Assert.Equal(10f, landed.z, 1);
-		Assert.True(landed.y > 1.5f);
+		Assert.Equal(1f, landed.y, 1); // a metre above the floor under the camera
 		Assert.DoesNotContain("DEBUG", screens[3]);
 		foreach (string pref in new[] { "HasSaved = 1", "PressedGo = 1", "PlayerZ = 10", "TimePlayed = 120" })
 			Assert.Contains("[screen] " + pref, output);

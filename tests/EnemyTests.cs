@@ -38,7 +38,7 @@ public class EnemyTests {
 	public void TheCameraAlarmsSpawnsByDifficultyAndDiesShotTheTurretFiresForgetsAndIsDisabled(int difficulty, int robots) {
 		string output = Play.Run("Subway", Pistol + "show Laser\ngoto 25 0 76\nwait 0.2\n" + Shoot("CamMark") + "wait 0.6\n"
 			+ "goto 45 0 76\nwait 1.5\ngoto 45 0 55\nwait 0.5\ngoto 45 0 76\nwait 0.5\n"
-			+ "goto 18.5 0 19\nlook Disable\npress E\nwait 0.3\ngoto 45 0 76\nwait 2\n", Prefs(difficulty));
+			+ "goto 18.5 0 19\nlook Disable\npress E\nwait 0.3\ngoto 45 0 76\nwait 2\ngoto 21 0 74\nlook DisableCamera\npress E\nframes 2\n", Prefs(difficulty));
 		Assert.Equal(difficulty == 1, Play.After(output, "[screen] Laser").Split("[sound]")[0].Contains("LineRenderer"));
 		Assert.Contains("[sound] sentrydeath on Shooter", output);
 		Assert.Equal(robots, Count(output, "robotspawn"));
@@ -46,18 +46,23 @@ public class EnemyTests {
 		Assert.Contains("turretfire", output.Split("click on Disable")[0]);
 		Assert.DoesNotContain("turretfire", output.Split("click on Disable")[1]);
 		Assert.Equal(2, Runner.Named("TurretMark").transform.parent.GetComponent<AutoFire>().myLayer);
+		Assert.Contains("[sound] camswitch on DisableCamera", output); // the shot camera's own switch still turns it off
 	}
 
-	[Fact]
-	public void TheCleanerStopsOnInteractTheDroidBarksChasesAndBlowsUp() {
+	// the droid speeds up by half its top speed a second: 5 on Easy, 15 on Hard
+	[Theory]
+	[InlineData(1, 1, 1.5)]
+	[InlineData(3, 3, 4)]
+	public void TheCleanerStopsOnInteractTheDroidBarksChasesAndBlowsUp(int difficulty, float minFirstSecond, float maxFirstSecond) {
 		string output = Play.Run("Subway", "goto 12 0 88\nwait 2.5\nshow CleanerText\nlook CleanerLabel\npress E\nwait 2.5\n"
-			+ "show CleanerText\nwait 1\nshow CleanerText\ngoto 5 0 75\nwait 1\nshow DroidMark\nwait 1\nshow DroidMark\nwait 4\n", Prefs(3));
+			+ "show CleanerText\nwait 1\nshow CleanerText\ngoto 5 0 75\nwait 1\nshow DroidMark\nwait 1\nshow DroidMark\nwait 4\n", Prefs(difficulty));
 		Assert.Contains("text: Cleaning", Play.After(output, "[screen] CleanerText"));
 		Assert.Contains("text: Standing by", Play.After(output, "[screen] CleanerText", 1));
 		var at = Play.Positions(output, "CleanerText");
 		Assert.True(at[0] != new Vector3(12, 1, 90) && at[1] == at[2], "patrolled, then stopped");
 		var droid = Play.Positions(output, "DroidMark");
 		Assert.True(droid[1].z < droid[0].z && droid[0].z < 82, "chases");
+		Assert.InRange(82 - droid[0].z, minFirstSecond, maxFirstSecond);
 		string chase = Play.After(output, "[sound] bark");
 		Assert.Contains("[sound] droidblowup on Head", chase);
 		Assert.Contains("[sound] explosion on DroidBlast(Clone)", Play.After(chase, "droidblowup"));

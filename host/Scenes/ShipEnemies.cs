@@ -3,8 +3,9 @@
 //   robots  x -60..-24: Hunter (-60,0,86) woken by WakeTrigger (-60,1,78); Robot1..3 at x -40/-37/-34,
 //           z 70 (shoot from -37,0,66); a flybot (FlybotEye) home at (-37,2.5,76); the robots with the
 //           kill switches Thing (-28,0,70) and Thing2 (-24,0,70) on their backs (stand at z 68)
-//   sentries: a security camera (CamMark, its head "Shooter") at (25,3,82) that spawns robots, a turret
-//           (TurretMark) at (45,3,82); both look down -z at the player standing at z 74..78
+//   sentries: a security camera (CamMark, its head "Shooter") at (25,3,82) that spawns robots, with its
+//           switch DisableCamera at (21,1.2,76); a turret (TurretMark) at (45,3,82); both look down -z at
+//           the player standing at z 74..78
 //   droid   (DroidMark) at (5,0,82) looking -z, a food tin (TinMark) behind it at (5,1,86); the cleaner
 //           (CleanerLabel) at (12,0,90); twelve pod spawners in the corner x 84..96, z 87..95
 //   props   row z 60 (stand 2.5 m before, at z 57.5; look <Name>Mark): x 56 Jug, 59 Soda, 62 Radio,
@@ -151,6 +152,10 @@ public static partial class Scenes {
 		EnSound(B.Obj("SpawnSound", robot.transform), "robotspawn", true);
 		var cam = EnSentry(s, "SecurityCam", new Vector3(25, 3, 82), false, robot);
 		var turret = EnSentry(s, "Turret", new Vector3(45, 3, 82), true, null);
+		// the camera's own switch (InterAction.DisableCamera), on a post at (21,1.2,76)
+		var off = B.Obj("DisableCamera", pos: new Vector3(21, 1.2f, 76), tag: "Interact");
+		off.Box(new Vector3(0.2f, 0.2f, 0.2f)); EnSound(off, "camswitch");
+		off.Add<ButtonDoor>(d => d.door = cam.transform.parent.gameObject);
 		// the terminal's Disable buttons switch these off too
 		var console = s.game.GetComponent<ComputerConsole>();
 		if (console) {

@@ -75,7 +75,8 @@ static class InteractionProps {
 			g.targetPosition1 = open.transform; g.targetPosition2 = shut.transform; });
 		locker.Add<InteractText>(t => t.theText = "Use door");
 
-		var grate = Prop("Great", new Vector3(-22, 0.5f, 1.5f), new Vector3(1, 0.8f, 0.05f), clip: "grate");
+		var vent = B.Obj("GrateFrame", pos: new Vector3(-22, 0.5f, 1.5f)); // the grate sits in its frame
+		var grate = Prop("Great", Vector3.zero, new Vector3(1, 0.8f, 0.05f), vent.transform, "grate");
 		grate.Add<GrateMove>(g => { g.ex = true; g.checkGo = false; g.speed = 0.2f; });
 		var dresser = B.Obj("Dresser", pos: new Vector3(-18, 0.8f, 1.5f));
 		var drawer = Prop("Great", Vector3.zero, new Vector3(0.5f, 0.2f, 0.4f), dresser.transform, "drawer");
