@@ -121,6 +121,16 @@ public class ShipSystemsTests {
 		Assert.True(Runner.Named("Parachute").GetComponent<Renderer>().enabled);
 	}
 
+	// on Hard the turret kills in about 4 s and the fourth death blacks the player out, 7 s into the 8 s patrol
+	[Fact]
+	public void TheSurveyPodDocksWhenThePlayerBlacksOutOnPatrol() {
+		string die = "goto 45 0 76\nwait 12\n";
+		Play.Run("Subway", Start + die + die + die + AuxPower + Use("76.5 0 -60", AuxButtons) + "goto 45 0 76\nwait 4\n"
+			+ Use("81 0 -60", "PodPatrol") + "goto 45 0 76\nwait 14\n", Play.Prefs(("TheDifficulty", 3)));
+		Assert.True(Runner.Named("_Player").GetComponent<PlayerLife>().isBlack);
+		Assert.Equal("Docked", Text("PodStatus"));
+	}
+
 	[Fact]
 	public void TheAnnouncementsFollowTheShipsProgressAndAmbientSoundsPlayBetween() {
 		string output = Play.Run("Subway", "wait 185\n", Saved(("EngineFinished", 1)));
