@@ -1,4 +1,4 @@
-// The inventory, the flashlight and the ship's lights (issue 6). The inventory is an InventoryManager (under GUI)
+// The inventory, the flashlight and the ship's lights. The inventory is an InventoryManager (under GUI)
 // whose children are the InventoryButtons, one a slot, each named as the code reads it: "1Sheet<n>" (the 30 pages),
 // "2Pistol"/"2Shotgun"/"2SMG" (the guns), "3Flashlight", "4Audiolog<n>" (the 14 logs), "5Fuse",
 // "6ServerOne/Two/Three" and "7Pamphlet"; the world's collectables get the InventoryAdder that fills a slot.

@@ -1,4 +1,4 @@
-// The ship's systems (issue 7). The arrival stands at the world origin: on a fresh game the player starts in the
+// The ship's systems. The arrival stands at the world origin: on a fresh game the player starts in the
 // shuttle at (0, 0, -1.0125) and rides north to the dock's stop (the shuttle's local z -34.41, the player at the
 // origin facing +z; the leg after the 4 s stop is nil); the shuttle has no solid collider (the bus door and the
 // briefcase are triggers, south of the origin). The PA ("PA" with two "Speaker"s) and the ambient sounds stand
