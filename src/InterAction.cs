@@ -13,7 +13,7 @@ public class InterAction : MonoBehaviour {
 	public Texture2D white;
 	private Camera cam;
 	private RaycastHit hit;
-	private RaycastHit hit2;
+	private RaycastHit lookHit;
     public GameObject interactText;
 	public AudioClip click;
 	public vp_FPSPlayer shooter;
@@ -48,7 +48,7 @@ public class InterAction : MonoBehaviour {
 	private Life playerLife;
 	private bool doOnce;
 	
-	private GUIText[] intTests;
+	private GUIText[] interactKeyTexts;
 	
 	public Flashlight theFlashlight;
 	public GameObject pauseText2;
@@ -99,7 +99,7 @@ public class InterAction : MonoBehaviour {
 		inventory = GetComponent<Inventory>();
 		cam.useOcclusionCulling = true;
 		arcade = GetComponent<Arcade>();
-		intTests = interactText.GetComponentsInChildren<GUIText>(true);
+		interactKeyTexts = interactText.GetComponentsInChildren<GUIText>(true);
 	}
 	
 	IEnumerator WakeUpPlayer () {
@@ -117,9 +117,9 @@ public class InterAction : MonoBehaviour {
 	{
 		if (isBug) {
 			if (Input.GetKey(KeyCode.LeftShift) && Input.GetKeyDown(KeyCode.F7)) {
-				foreach (AudioSource aa in FindObjectsOfType(typeof(AudioSource))) {
-					aa.spatialBlend = 0;
-					aa.dopplerLevel = 0;
+				foreach (AudioSource source in FindObjectsOfType(typeof(AudioSource))) {
+					source.spatialBlend = 0;
+					source.dopplerLevel = 0;
 				}
 			}
 			if (Input.GetKey(KeyCode.LeftShift) && Input.GetKeyDown(KeyCode.F4)) {
@@ -127,24 +127,24 @@ public class InterAction : MonoBehaviour {
 				base.transform.FindChild("ShipEngine").GetComponent<AudioSource>().Play();
 			}
 			if (Input.GetKey(KeyCode.LeftShift) && Input.GetKeyDown(KeyCode.F6)) {
-				foreach (AudioSource aa in FindObjectsOfType(typeof(AudioSource))) {
-					aa.bypassEffects = true;
-					aa.bypassListenerEffects = true;
-					aa.bypassReverbZones = true;
-					aa.dopplerLevel = 0;
+				foreach (AudioSource source in FindObjectsOfType(typeof(AudioSource))) {
+					source.bypassEffects = true;
+					source.bypassListenerEffects = true;
+					source.bypassReverbZones = true;
+					source.dopplerLevel = 0;
 				}
 			}
 			if (Input.GetKey(KeyCode.LeftShift) && Input.GetKeyDown(KeyCode.F5)) {
-				foreach (AudioSource aa in FindObjectsOfType(typeof(AudioSource))) {
-					if (aa.gameObject.name != "LoudSpeaker") {
-						aa.bypassEffects = true;
-						aa.bypassListenerEffects = true;
-						aa.bypassReverbZones = true;
-						aa.dopplerLevel = 0;
+				foreach (AudioSource source in FindObjectsOfType(typeof(AudioSource))) {
+					if (source.gameObject.name != "LoudSpeaker") {
+						source.bypassEffects = true;
+						source.bypassListenerEffects = true;
+						source.bypassReverbZones = true;
+						source.dopplerLevel = 0;
 					} else {
-						aa.bypassEffects = false;
-						aa.bypassListenerEffects = false;
-						aa.bypassReverbZones = false;	
+						source.bypassEffects = false;
+						source.bypassListenerEffects = false;
+						source.bypassReverbZones = false;	
 					}
 				}
 			}
@@ -203,20 +203,20 @@ public class InterAction : MonoBehaviour {
 			Cursor.lockState = CursorLockMode.Locked;
 			Cursor.visible = false;
 		}
-		Ray ray2 = new Ray(cam.transform.position, cam.transform.forward);
-		if (Physics.Raycast(ray2, out hit2, rayDistance, LayerMaskHelper.EverythingBut(2, 11)) && !busy) {
-			if (hit2.transform.name == "ArcadeCabinet") {
+		Ray lookRay = new Ray(cam.transform.position, cam.transform.forward);
+		if (Physics.Raycast(lookRay, out lookHit, rayDistance, LayerMaskHelper.EverythingBut(2, 11)) && !busy) {
+			if (lookHit.transform.name == "ArcadeCabinet") {
 				vp_FPSPlayer.looking2 = true;
 			} else {
 				vp_FPSPlayer.looking2 = false;
 			}
-			if (hit2.transform.tag == "Interact" && !inventory.show) {
+			if (lookHit.transform.tag == "Interact" && !inventory.show) {
 				if (!doOnce) {
-					hit2.transform.SendMessage("ChangeText", SendMessageOptions.DontRequireReceiver);
+					lookHit.transform.SendMessage("ChangeText", SendMessageOptions.DontRequireReceiver);
 				}
 				OnMouseOver();
 			}
-			if (hit2.transform.tag == "Untagged" || inventory.show) {
+			if (lookHit.transform.tag == "Untagged" || inventory.show) {
 				interactText.SetActive(false);
 				if (Time.timeSinceLevelLoad > 2f && tooltip.activeSelf) {
 					tooltip.BroadcastMessage("ResetText");
@@ -312,11 +312,11 @@ public class InterAction : MonoBehaviour {
 		if (strKey.Length > 2 || OptionsMenu.toolTips == -1) {
 			strKey = handt.ToString();
 		}
-		for (int i=0;i<intTests.Length;i++) {
+		for (int i=0;i<interactKeyTexts.Length;i++) {
 			if (!ControllerCheck.isController) {
-				intTests[i].text = strKey;
+				interactKeyTexts[i].text = strKey;
 			} else {
-				intTests[i].text = string.Empty;
+				interactKeyTexts[i].text = string.Empty;
 			}
 		}
 		if (hasDataCube) {
@@ -376,10 +376,10 @@ public class InterAction : MonoBehaviour {
 	{
 		busy = true;
 		GameObject tempEye = Instantiate(eyeCloseOpen) as GameObject;
-		EyeCloseOpen temp = tempEye.GetComponent<EyeCloseOpen>();
-		temp.face = white;
+		EyeCloseOpen eyeFade = tempEye.GetComponent<EyeCloseOpen>();
+		eyeFade.face = white;
 		while (true) {
-			if (temp.halfway) {
+			if (eyeFade.halfway) {
 				break;
 			}
 			yield return new WaitForSeconds(0.1f);
@@ -392,11 +392,11 @@ public class InterAction : MonoBehaviour {
 		Color tempColor = hit.transform.GetComponent<Renderer>().material.color;
 		hit.transform.GetComponent<Renderer>().material.color = Color.black;
 		hit.transform.GetComponent<AudioSource>().Play();
-		PadButton temp = hit.transform.GetComponent<PadButton>();
+		PadButton pad = hit.transform.GetComponent<PadButton>();
 		yield return new WaitForSeconds(0.05f);
 		hit.transform.GetComponent<Renderer>().material.color = tempColor;
-		if (temp.gText.text.Length < 4) {
-			temp.StartCoroutine("SetNum");
+		if (pad.gText.text.Length < 4) {
+			pad.StartCoroutine("SetNum");
 		}
 	}
 	
@@ -604,32 +604,32 @@ public class InterAction : MonoBehaviour {
 	
 	private IEnumerator picture() {
 		busy = true;
-		Images tempimage = hit.transform.GetComponent<Images>();
+		Images images = hit.transform.GetComponent<Images>();
 		hit.transform.GetComponent<AudioSource>().enabled = false;
 		yield return new WaitForSeconds(0.01f);
-		tempimage.enabled = true;
-		tempimage.Next();
+		images.enabled = true;
+		images.Next();
 		hit.transform.GetComponent<AudioSource>().mute = false;
 		hit.transform.GetComponent<AudioSource>().enabled = true;
 		yield return new WaitForSeconds(0.5f);
 		hit.transform.GetComponent<AudioSource>().mute = true;
-		tempimage.enabled = false;
-		hit.transform.GetComponent<Renderer>().materials[tempimage.ind].mainTextureOffset = new Vector2(0,0);
-		hit.transform.GetComponent<Renderer>().materials[tempimage.ind].mainTexture = tempimage.stay[tempimage.currentImage];
+		images.enabled = false;
+		hit.transform.GetComponent<Renderer>().materials[images.ind].mainTextureOffset = new Vector2(0,0);
+		hit.transform.GetComponent<Renderer>().materials[images.ind].mainTexture = images.stay[images.currentImage];
 		busy = false;
 	}
 	
 	private IEnumerator PictureFrame() {
 		busy = true;
-		Images tempimage = hit.transform.GetComponentInChildren<Images>();
-		tempimage.enabled = true;
-		tempimage.Next();
-		tempimage.GetComponent<AudioSource>().mute = false;
+		Images images = hit.transform.GetComponentInChildren<Images>();
+		images.enabled = true;
+		images.Next();
+		images.GetComponent<AudioSource>().mute = false;
 		yield return new WaitForSeconds(0.5f);
-		tempimage.GetComponent<AudioSource>().mute = true;
-		tempimage.enabled = false;
-		tempimage.transform.GetComponent<Renderer>().materials[tempimage.ind].mainTextureOffset = new Vector2(0,0);
-		tempimage.transform.GetComponent<Renderer>().materials[tempimage.ind].mainTexture = tempimage.stay[tempimage.currentImage];
+		images.GetComponent<AudioSource>().mute = true;
+		images.enabled = false;
+		images.transform.GetComponent<Renderer>().materials[images.ind].mainTextureOffset = new Vector2(0,0);
+		images.transform.GetComponent<Renderer>().materials[images.ind].mainTexture = images.stay[images.currentImage];
 		busy = false;
 	}
 	
@@ -659,8 +659,8 @@ public class InterAction : MonoBehaviour {
 			currentPaper.GetComponent<AudioSource>().pitch = 1f;
 			currentPaper.GetComponent<AudioSource>().Play();
 		}
-		TweenScale temp = currentPaper.GetComponent<TweenScale>();
-		TweenScale.Begin(currentPaper, temp.duration, new Vector3(1f, 1f, 1f));
+		TweenScale tween = currentPaper.GetComponent<TweenScale>();
+		TweenScale.Begin(currentPaper, tween.duration, new Vector3(1f, 1f, 1f));
 		shooter.CurrentWeapon.GetComponent<AudioSource>().volume = 0;
 		cam.GetComponent<Blur>().enabled = true;
 		weaponCamera.GetComponent<Blur>().enabled = true;
@@ -691,8 +691,8 @@ public class InterAction : MonoBehaviour {
 		currentPaper.SetActive(true);
 		pamp.GetComponent<AudioSource>().pitch = 1f;
 		pamp.GetComponent<AudioSource>().Play();
-		TweenScale temp = currentPaper.GetComponent<TweenScale>();
-		TweenScale.Begin(currentPaper, temp.duration, new Vector3(1f, 1f, 1f));
+		TweenScale tween = currentPaper.GetComponent<TweenScale>();
+		TweenScale.Begin(currentPaper, tween.duration, new Vector3(1f, 1f, 1f));
 		shooter.CurrentWeapon.GetComponent<AudioSource>().volume = 0;
 		cam.GetComponent<Blur>().enabled = true;
 		weaponCamera.GetComponent<Blur>().enabled = true;
@@ -954,7 +954,7 @@ public class InterAction : MonoBehaviour {
 	
 	private void Thing() {
 		RobotAI rai = hit.transform.parent.transform.parent.transform.parent.GetComponent<RobotAI>();
-		Color tempCol = new Color(0.068f, 0.068f, 0.068f, 1f);
+		Color deadColor = new Color(0.068f, 0.068f, 0.068f, 1f);
 		
 		NavMeshAgent nav = hit.transform.parent.transform.parent.transform.parent.GetComponent<NavMeshAgent>();
 		nav.GetComponent<Life>().SaveDeath();
@@ -967,8 +967,8 @@ public class InterAction : MonoBehaviour {
 		rai.StopAllCoroutines();
 		hit.transform.tag = "Untagged";
 		hit.transform.GetComponent<ButtonDoor>().door.transform.parent.GetComponent<Collider>().isTrigger = true;
-		hit.transform.GetComponent<ButtonDoor>().door.GetComponent<Renderer>().materials[3].color = tempCol;
-		hit.transform.GetComponent<ButtonDoor>().door.GetComponent<Renderer>().materials[3].SetColor("_EmissionColor", tempCol);
+		hit.transform.GetComponent<ButtonDoor>().door.GetComponent<Renderer>().materials[3].color = deadColor;
+		hit.transform.GetComponent<ButtonDoor>().door.GetComponent<Renderer>().materials[3].SetColor("_EmissionColor", deadColor);
 		hit.transform.GetComponent<AudioSource>().Play();
 		hit.transform.GetComponent<Collider>().enabled = false;
 		nav.speed -= 1f;
@@ -983,7 +983,7 @@ public class InterAction : MonoBehaviour {
 	
 	private void Thing2() {
 		RobotAI rai = hit.transform.parent.transform.parent.GetComponent<RobotAI>();
-		Color tempCol = new Color(0.068f, 0.068f, 0.068f, 1f);
+		Color deadColor = new Color(0.068f, 0.068f, 0.068f, 1f);
 		
 		NavMeshAgent nav = rai.transform.GetComponent<NavMeshAgent>();
 		nav.GetComponent<Life>().SaveDeath();
@@ -997,8 +997,8 @@ public class InterAction : MonoBehaviour {
 		hit.transform.tag = "Untagged";
 		hit.transform.GetComponent<ButtonDoor>().door.transform.parent.GetComponent<Collider>().isTrigger = true;
 		hit.transform.GetComponent<ButtonDoor>().door.transform.parent.GetComponentInChildren<SphereCollider>().isTrigger = true;
-		hit.transform.GetComponent<ButtonDoor>().door.GetComponent<Renderer>().materials[3].color = tempCol;
-		hit.transform.GetComponent<ButtonDoor>().door.GetComponent<Renderer>().materials[3].SetColor("_EmissionColor", tempCol);
+		hit.transform.GetComponent<ButtonDoor>().door.GetComponent<Renderer>().materials[3].color = deadColor;
+		hit.transform.GetComponent<ButtonDoor>().door.GetComponent<Renderer>().materials[3].SetColor("_EmissionColor", deadColor);
 		hit.transform.GetComponent<AudioSource>().Play();
 		nav.speed -= 1f;
 		hit.transform.parent.GetComponentInChildren<Animation>().enabled = false;
@@ -1133,14 +1133,14 @@ public class InterAction : MonoBehaviour {
 	}
 	
 	private void Chair() {
-		Vector3 temp = hit.transform.position - cam.transform.position;
-		hit.transform.GetComponent<Rigidbody>().AddForceAtPosition(temp.normalized * 2f, cam.transform.position, ForceMode.VelocityChange);
+		Vector3 offset = hit.transform.position - cam.transform.position;
+		hit.transform.GetComponent<Rigidbody>().AddForceAtPosition(offset.normalized * 2f, cam.transform.position, ForceMode.VelocityChange);
 	}
 	
 	private void OfficeChair() {
-		Vector3 temp = hit.transform.position - cam.transform.position;
-		Vector3 asdf = temp * 40;
-		hit.transform.GetComponent<Rigidbody>().AddForceAtPosition(asdf, hit.point);
+		Vector3 offset = hit.transform.position - cam.transform.position;
+		Vector3 force = offset * 40;
+		hit.transform.GetComponent<Rigidbody>().AddForceAtPosition(force, hit.point);
 		hit.transform.SendMessage("ChairSave");
 	}
 	
@@ -1217,15 +1217,15 @@ public class InterAction : MonoBehaviour {
 	}
 	
 	private void Seat() {
-		RotateAnimate temp = hit.transform.parent.GetComponent<RotateAnimate>();
-		if (temp.isTop && temp.canRotate) {
-			temp.other.canRotate = false;
-		} if (!temp.isTop && !temp.canRotate) {
-			temp.other.canRotate = true;
+		RotateAnimate seat = hit.transform.parent.GetComponent<RotateAnimate>();
+		if (seat.isTop && seat.canRotate) {
+			seat.other.canRotate = false;
+		} if (!seat.isTop && !seat.canRotate) {
+			seat.other.canRotate = true;
 		}
-		temp.canRotate = !temp.canRotate;
+		seat.canRotate = !seat.canRotate;
 		hit.transform.GetComponent<AudioSource>().Play();
-		temp.transform.parent.BroadcastMessage("ToiletSave");
+		seat.transform.parent.BroadcastMessage("ToiletSave");
 	}
 	
 	private IEnumerator NewToilet() {
@@ -1319,9 +1319,9 @@ public class InterAction : MonoBehaviour {
 				hit.transform.GetComponent<ButtonDoor>().door2.GetComponent<SurveyPod>().printOut.SetActive(false);
 				hit.transform.GetComponent<ButtonDoor>().door2.GetComponent<SurveyPod>().printOut2.SetActive(true);
 				hit.transform.GetComponent<ButtonDoor>().door2.GetComponent<SurveyPod>().status.characterSize = 0.0035f;
-				GameObject pa = GameObject.Find("Parachute");
-				pa.GetComponent<Renderer>().enabled = true;
-				pa.transform.parent.GetComponentsInChildren<LineRenderer>(true)[0].gameObject.SetActive(false);
+				GameObject parachute = GameObject.Find("Parachute");
+				parachute.GetComponent<Renderer>().enabled = true;
+				parachute.transform.parent.GetComponentsInChildren<LineRenderer>(true)[0].gameObject.SetActive(false);
 				Vector3 newPos = hit.transform.GetComponent<ButtonDoor>().door2.transform.position;
 				newPos.y = 11.2f;
 				hit.transform.GetComponent<ButtonDoor>().door2.transform.position = newPos;
@@ -1591,17 +1591,17 @@ public class InterAction : MonoBehaviour {
 		}
 	}
 	
-	private IEnumerator TurnDown(AudioLowPassFilter alp1) {
+	private IEnumerator TurnDown(AudioLowPassFilter lowPass) {
 		bool cut = false;
-		if (alp1.cutoffFrequency == 75f) {
+		if (lowPass.cutoffFrequency == 75f) {
 			cut = true;
 		}
-		while (alp1.cutoffFrequency < 3250f) {
-			alp1.cutoffFrequency += 2000f * Time.deltaTime;
+		while (lowPass.cutoffFrequency < 3250f) {
+			lowPass.cutoffFrequency += 2000f * Time.deltaTime;
 			yield return null;
 		}
 		if (cut) {
-			alp1.enabled = false;
+			lowPass.enabled = false;
 		}
 	}
 	
@@ -1718,10 +1718,10 @@ public class InterAction : MonoBehaviour {
 	public void ServerOne() {
 		if (GetComponent<StoredItems>().items[5]) {
 			GameObject.Find("6ServerOne").SendMessage("DeleteButton");
-			GameObject temp4 = GameObject.Find("ServerOne");
-			temp4.GetComponent<Renderer>().enabled = true;
-			temp4.transform.tag = "Untagged";
-			temp4.GetComponent<AudioSource>().Play();
+			GameObject server = GameObject.Find("ServerOne");
+			server.GetComponent<Renderer>().enabled = true;
+			server.transform.tag = "Untagged";
+			server.GetComponent<AudioSource>().Play();
 			GetComponent<StoredItems>().items[5] = false;
 			save.server[0] = true;
 			if (save.server[0] && save.server[1] && save.server[2] && save.navDone) {
@@ -1734,10 +1734,10 @@ public class InterAction : MonoBehaviour {
 	public void ServerTwo() {
 		if (GetComponent<StoredItems>().items[6]) {
 			GameObject.Find("6ServerTwo").SendMessage("DeleteButton");
-			GameObject temp5 = GameObject.Find("ServerTwo");
-			temp5.GetComponent<Renderer>().enabled = true;
-			temp5.transform.tag = "Untagged";
-			temp5.GetComponent<AudioSource>().Play();
+			GameObject server = GameObject.Find("ServerTwo");
+			server.GetComponent<Renderer>().enabled = true;
+			server.transform.tag = "Untagged";
+			server.GetComponent<AudioSource>().Play();
 			GetComponent<StoredItems>().items[6] = false;
 			save.server[1] = true;
 			if (save.server[0] && save.server[1] && save.server[2] && save.navDone) {
@@ -1750,10 +1750,10 @@ public class InterAction : MonoBehaviour {
 	public void ServerThree() {
 		if (GetComponent<StoredItems>().items[7]) {
 			GameObject.Find("6ServerThree").SendMessage("DeleteButton");
-			GameObject temp6 = GameObject.Find("ServerThree");
-			temp6.GetComponent<Renderer>().enabled = true;
-			temp6.transform.tag = "Untagged";
-			temp6.GetComponent<AudioSource>().Play();
+			GameObject server = GameObject.Find("ServerThree");
+			server.GetComponent<Renderer>().enabled = true;
+			server.transform.tag = "Untagged";
+			server.GetComponent<AudioSource>().Play();
 			GetComponent<StoredItems>().items[7] = false;
 			save.server[2] = true;
 			if (save.server[0] && save.server[1] && save.server[2] && save.navDone) {
@@ -1999,12 +1999,12 @@ public class InterAction : MonoBehaviour {
 		tpos.z = -0.0075f;
 		hit.transform.GetComponent<AudioSource>().Play();
 		hit.transform.localPosition = tpos;
-		int sodass = hit.transform.GetComponent<ButtonDoor>().numSodas;
-		if (sensRoom.roomState != sodass) {
-			if (sensRoom.roomState == -1 && sodass == 4) {
-				sensRoom.roomState = sodass;
+		int buttonState = hit.transform.GetComponent<ButtonDoor>().numSodas;
+		if (sensRoom.roomState != buttonState) {
+			if (sensRoom.roomState == -1 && buttonState == 4) {
+				sensRoom.roomState = buttonState;
 			} else {
-				sensRoom.roomState = sodass;
+				sensRoom.roomState = buttonState;
 				sensRoom.PlaySound();
 			}
 		}
@@ -2032,22 +2032,22 @@ public class InterAction : MonoBehaviour {
 	}
 	
 	private void LeftCannister() {
-		Renderer[] pan = leftCannister.GetComponentsInChildren<Renderer>();
-		foreach (Renderer u in pan) {
-			u.enabled = true;
-			u.transform.tag = "Untagged";
+		Renderer[] renderers = leftCannister.GetComponentsInChildren<Renderer>();
+		foreach (Renderer rend in renderers) {
+			rend.enabled = true;
+			rend.transform.tag = "Untagged";
 		}
 		WarnText4.SetActive(false);
 		WarnText3.GetComponent<Renderer>().enabled = true;
 		GetComponent<StoredItems>().items[8] = false;
 		save.canisterFinished = 1;
-		TextMesh f = MedPodStatus.GetComponent<TextMesh>();
+		TextMesh statusText = MedPodStatus.GetComponent<TextMesh>();
 		if (save.pressedGo == 0) {
-			f.text = f.text.Replace("COOLANT EMPTY", "AVAILABLE");
-			f.text = f.text.Replace("Cryo-chamber B: <color=red>ERROR</color>", "Cryo-chamber B: <color=#00ff00ff>Ready</color>");
+			statusText.text = statusText.text.Replace("COOLANT EMPTY", "AVAILABLE");
+			statusText.text = statusText.text.Replace("Cryo-chamber B: <color=red>ERROR</color>", "Cryo-chamber B: <color=#00ff00ff>Ready</color>");
 		} else if (save.pressedGo == 1) {
-			f.text = f.text.Replace("COOLANT EMPTY", "AWAITING USER");
-			f.text = f.text.Replace("Cryo-chamber B: <color=red>ERROR</color>", "Cryo-chamber B: <color=#00ff00ff>Ready</color>");
+			statusText.text = statusText.text.Replace("COOLANT EMPTY", "AWAITING USER");
+			statusText.text = statusText.text.Replace("Cryo-chamber B: <color=red>ERROR</color>", "Cryo-chamber B: <color=#00ff00ff>Ready</color>");
 		}
 		LoudSpeaker.main.BroadcastMessage("SpeakerMessage", 14, SendMessageOptions.DontRequireReceiver);
 	}
@@ -2214,12 +2214,12 @@ public class InterAction : MonoBehaviour {
 			save.pressedGo = 1;
 		}
 		if (Input.GetKeyDown(KeyCode.J) && !busy) {
-			Vector3 go = new Vector3(8.5f, 20f, 41.5f);
-			if (cam.transform.parent.position == go) {
+			Vector3 debugSpot = new Vector3(8.5f, 20f, 41.5f);
+			if (cam.transform.parent.position == debugSpot) {
 				cam.transform.parent.position = theOldPos;
 			} else {
 				theOldPos = cam.transform.parent.position;
-				cam.transform.parent.position = go;
+				cam.transform.parent.position = debugSpot;
 			}
 			cam.transform.parent.transform.parent = null;
 			cam.cullingMask = LayerMaskHelper.EverythingBut(31, 11, 25, 22);

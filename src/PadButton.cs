@@ -12,7 +12,7 @@ public class PadButton : MonoBehaviour
 	public InterAction theAction;
 	public string wanted;
 	public AutoDoor conDoor;
-	private bool go;
+	private bool isVisible;
 	
 	void Start ()
 	{
@@ -22,7 +22,7 @@ public class PadButton : MonoBehaviour
 	void Update ()
 	{
 
-		if (go)
+		if (isVisible)
 		{
 
 			if (gText.text == wanted)
@@ -49,14 +49,14 @@ public class PadButton : MonoBehaviour
 	void OnBecameVisible ()
 	{
 
-		go = true;
+		isVisible = true;
 
 	}
 
 	void OnBecameInvisible ()
 	{
 
-		go = false;
+		isVisible = false;
 
 	}
 	

@@ -15,7 +15,7 @@ public class RandomSounds : MonoBehaviour {
 	private int r = -1;
 	public AudioClip[] sounds;
 	public AudioClip[] natureSounds;
-	private Transform thing;
+	private Transform playerRoot;
 	public AudioSource speaker;
 	public HallucinateEffects crazy;
 	public AudioSource audio;
@@ -25,11 +25,11 @@ public class RandomSounds : MonoBehaviour {
 	void Awake () {
 		audio = GetComponent<AudioSource>();
 		Invoke("PlayRandomSound", Random.Range(120,180));
-		thing = Camera.main.transform.parent;
+		playerRoot = Camera.main.transform.parent;
 		// Detached so the player's movement doesn't carry the source, letting positions be placed
 		// in world space.
 		transform.parent = null;
-		player = thing.GetComponentInChildren<Life>();
+		player = playerRoot.GetComponentInChildren<Life>();
 	}
 	
 	void Update () {
@@ -43,7 +43,7 @@ public class RandomSounds : MonoBehaviour {
 	}
 
 	void GoPlay() {
-		transform.position = Random.insideUnitSphere * 60 + thing.transform.position;
+		transform.position = Random.insideUnitSphere * 60 + playerRoot.transform.position;
 		
 		if(!crazy.lastCrazy) {
 			r++;
@@ -106,7 +106,7 @@ public class RandomSounds : MonoBehaviour {
 	}
 
 	void CrazySounds() {
-		transform.position = Random.insideUnitSphere * 60 + thing.transform.position;
+		transform.position = Random.insideUnitSphere * 60 + playerRoot.transform.position;
 		
 		int randomCSound = Random.Range(0, csounds.Length);
 		

@@ -6,11 +6,11 @@
 using UnityEngine;
 
 public class ResHelper : MonoBehaviour {
-	private Resolution[] resolution;
+	private Resolution[] resolutions;
 	private int myRes;
 	// Use this for initialization
 	void Start () {
-		resolution = Screen.resolutions;
+		resolutions = Screen.resolutions;
 		enabled = false;
 	}
 
@@ -21,7 +21,7 @@ public class ResHelper : MonoBehaviour {
 
 		if(Screen.currentResolution.width == Screen.width || Screen.currentResolution.height == Screen.height) {
 			for(int i = 0; i < Screen.resolutions.Length; i++) {
-				if(resolution[i].height != Screen.height && resolution[i].width != Screen.width) {
+				if(resolutions[i].height != Screen.height && resolutions[i].width != Screen.width) {
 					myRes = i;
 				}
 			}
