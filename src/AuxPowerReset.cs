@@ -12,7 +12,7 @@ public class AuxPowerReset : MonoBehaviour {
 
 	public int maxNum = 4;
 
-	int num;
+	int pressedButtons;
 	bool coverOpen;
 
 	void Awake () {
@@ -23,10 +23,10 @@ public class AuxPowerReset : MonoBehaviour {
 		if (isCover) {
 			coverOpen = !coverOpen;
 		} else {
-			num++;
+			pressedButtons++;
 		}
 
-		if (coverOpen && num >= maxNum) {
+		if (coverOpen && pressedButtons >= maxNum) {
 			surveyFinished = true;
 		}
 	}
@@ -36,7 +36,7 @@ public class AuxPowerReset : MonoBehaviour {
 			return;
 		}
 
-		num = 0;
+		pressedButtons = 0;
 		foreach (Transform t in transform.parent) {
 			if (t.name == "AuxButton") {
 				t.localPosition = Vector3.zero;

@@ -15,15 +15,15 @@ public class DistanceDestruct : MonoBehaviour
 	private bool goAhead;
 	private IEnumerator Start()
 	{
-		GameObject t = Camera.main.transform.parent.gameObject;
-		if (t == null)
+		GameObject playerObject = Camera.main.transform.parent.gameObject;
+		if (playerObject == null)
 		{
 			MonoBehaviour.print("nothing");
 			UnityEngine.Object.Destroy(this);
 		}
 		else
 		{
-			this.other = t.transform;
+			this.other = playerObject.transform;
 		}
 		if (!this.mainBody)
 		{

@@ -121,15 +121,15 @@ public class GrateMove : MonoBehaviour
 
     private void CheckChildren()
     {
-        foreach (Collider componentsInChild in base.GetComponentsInChildren<Collider>())
+        foreach (Collider childCollider in base.GetComponentsInChildren<Collider>())
         {
             // Nothing is added if this object itself has a MeshCollider; otherwise every child
             // collider without a Rigidbody gets a kinematic, gravity-free one.
-            if (!componentsInChild.GetComponent<Rigidbody>() && !base.GetComponent<MeshCollider>())
+            if (!childCollider.GetComponent<Rigidbody>() && !base.GetComponent<MeshCollider>())
             {
-                componentsInChild.gameObject.AddComponent<Rigidbody>();
-                componentsInChild.GetComponent<Rigidbody>().isKinematic = true;
-                componentsInChild.GetComponent<Rigidbody>().useGravity = false;
+                childCollider.gameObject.AddComponent<Rigidbody>();
+                childCollider.GetComponent<Rigidbody>().isKinematic = true;
+                childCollider.GetComponent<Rigidbody>().useGravity = false;
             }
         }
     }
@@ -168,12 +168,12 @@ public class GrateMove : MonoBehaviour
         {
             return;
         }
-        Vector3 move = this.toPos;
+        Vector3 targetPos = this.toPos;
         // Vector3 inequality is approximate, so damping stops once the position is within a tiny
         // distance of the target.
-        if (this.move && this.thisTransform.localPosition != move)
+        if (this.move && this.thisTransform.localPosition != targetPos)
         {
-            this.thisTransform.localPosition = Vector3.SmoothDamp(this.thisTransform.localPosition, move, ref this.velocity, this.speed);
+            this.thisTransform.localPosition = Vector3.SmoothDamp(this.thisTransform.localPosition, targetPos, ref this.velocity, this.speed);
             if (this.destroy)
             {
                 // Removes only this script, not the GameObject, five seconds after the first
@@ -191,8 +191,8 @@ public class GrateMove : MonoBehaviour
         }
         if (this.canRotate)
         {
-            Quaternion rotation = this.targetPosition2.rotation;
-            Quaternion quaternion = this.targetPosition1.rotation;
+            Quaternion targetRot2 = this.targetPosition2.rotation;
+            Quaternion targetRot1 = this.targetPosition1.rotation;
             if (this.checkDist)
             {
                 // sqrMagnitude below 0.15 means the player is within about 0.39 units
@@ -201,7 +201,7 @@ public class GrateMove : MonoBehaviour
 
                 // The player counts as inside only when the object has fully reached the
                 // targetPosition1 rotation.
-                if (this.dist.sqrMagnitude < 0.15f && this.thisTransform.rotation == quaternion)
+                if (this.dist.sqrMagnitude < 0.15f && this.thisTransform.rotation == targetRot1)
                 {
                     if (!this.isInside)
                     {
@@ -223,11 +223,11 @@ public class GrateMove : MonoBehaviour
             {
                 // The lerp factor is speed times the frame time, so with speed 2 at 60 fps each
                 // frame closes about 3% of the remaining angle.
-                this.thisTransform.rotation = Quaternion.Lerp(this.thisTransform.rotation, rotation, this.speed * Time.deltaTime);
+                this.thisTransform.rotation = Quaternion.Lerp(this.thisTransform.rotation, targetRot2, this.speed * Time.deltaTime);
             }
             if (this.goRotate)
             {
-                this.thisTransform.rotation = Quaternion.Lerp(this.thisTransform.rotation, quaternion, this.speed * Time.deltaTime);
+                this.thisTransform.rotation = Quaternion.Lerp(this.thisTransform.rotation, targetRot1, this.speed * Time.deltaTime);
             }
         }
     }

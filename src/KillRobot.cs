@@ -17,9 +17,9 @@ public class KillRobot : MonoBehaviour {
 			Invoke("KillSound", 3f);
 		}
 
-		Transform temp = GetComponentInChildren<RobotAI>().transform;
-		Collider[] stuff = temp.GetComponentsInChildren<Collider>();
-		foreach(Collider child in stuff){
+		Transform robot = GetComponentInChildren<RobotAI>().transform;
+		Collider[] colliders = robot.GetComponentsInChildren<Collider>();
+		foreach(Collider child in colliders){
 			child.isTrigger = true;
 		}
 

@@ -529,23 +529,23 @@ public class Life : MonoBehaviour {
 		Vector3 angle = Vector3.zero;
 		angle.z = ang;
 		hitObject.localEulerAngles = angle;
-		GameObject hitInstance2 = (GameObject) Instantiate(hitObject.gameObject);
+		GameObject hitInstance = (GameObject) Instantiate(hitObject.gameObject);
 
-		hitInstance2.transform.parent = hitObject.parent;
-		hitInstance2.transform.localScale = hitObject.localScale;
-		hitInstance2.transform.localPosition = Vector3.zero;
-		hitInstance2.transform.localEulerAngles = angle;
+		hitInstance.transform.parent = hitObject.parent;
+		hitInstance.transform.localScale = hitObject.localScale;
+		hitInstance.transform.localPosition = Vector3.zero;
+		hitInstance.transform.localEulerAngles = angle;
 		
 		GetComponentInChildren<vp_FPSCamera>().DoBomb(0.005f);
 		
-		hitInstance2.GetComponent<UITexture>().mainTexture = theTexture;
+		hitInstance.GetComponent<UITexture>().mainTexture = theTexture;
 		
 		if(play.dontFire){
-			hitInstance2.layer = 0;
+			hitInstance.layer = 0;
 		}
 		
-		TweenColor.Begin(hitInstance2, 1, Color.clear);
-		Destroy(hitInstance2, 1.5f);
+		TweenColor.Begin(hitInstance, 1, Color.clear);
+		Destroy(hitInstance, 1.5f);
 		
 		VentTrigger.isInVent = false;
 		
@@ -794,9 +794,9 @@ public class Life : MonoBehaviour {
 		}
 		
 		if(dosparks){
-			ParticleRenderer[] particles2 = gameObject.GetComponentsInChildren<ParticleRenderer>();
+			ParticleRenderer[] particles = gameObject.GetComponentsInChildren<ParticleRenderer>();
 			
-			foreach(ParticleRenderer p in particles2){
+			foreach(ParticleRenderer p in particles){
 				p.transform.parent = null;
 			}
 			
@@ -951,21 +951,21 @@ public class Life : MonoBehaviour {
 		Vector3 angle = Vector3.zero;
 		angle.z = ang;
 		hitObject.localEulerAngles = angle;
-		GameObject hitInstance2 = (GameObject) Instantiate(hitObject.gameObject);
+		GameObject hitInstance = (GameObject) Instantiate(hitObject.gameObject);
 
-		hitInstance2.transform.parent = hitObject.parent;
-		hitInstance2.transform.localScale = hitObject.localScale;
-		hitInstance2.transform.localPosition = Vector3.zero;
-		hitInstance2.transform.localEulerAngles = angle;
+		hitInstance.transform.parent = hitObject.parent;
+		hitInstance.transform.localScale = hitObject.localScale;
+		hitInstance.transform.localPosition = Vector3.zero;
+		hitInstance.transform.localEulerAngles = angle;
 		
-		hitInstance2.GetComponent<UITexture>().mainTexture = theTexture;
+		hitInstance.GetComponent<UITexture>().mainTexture = theTexture;
 		
 		if(play.dontFire){
-			hitInstance2.layer = 0;
+			hitInstance.layer = 0;
 		}
 		
-		TweenColor.Begin(hitInstance2, 1, Color.clear);
-		Destroy(hitInstance2, 1.5f);
+		TweenColor.Begin(hitInstance, 1, Color.clear);
+		Destroy(hitInstance, 1.5f);
 		
 		if(invin) return;
 		
