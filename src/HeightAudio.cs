@@ -37,30 +37,30 @@ public class HeightAudio : MonoBehaviour
         }
         if (!this.near)
         {
-            AudioLowPassFilter[] audioLowPassFilterArray = this.aud;
-            for (int i = 0; i < (int)audioLowPassFilterArray.Length; i++)
+            AudioLowPassFilter[] filters = this.aud;
+            for (int i = 0; i < filters.Length; i++)
             {
-                AudioLowPassFilter audioLowPassFilter = audioLowPassFilterArray[i];
+                AudioLowPassFilter filter = filters[i];
                 // At 0.35 per second, a source at full volume takes about 2.9 seconds to reach
                 // zero, and it is muted at that point.
-                audioLowPassFilter.GetComponent<AudioSource>().volume = audioLowPassFilter.GetComponent<AudioSource>().volume - 0.35f * Time.deltaTime;
-                if (audioLowPassFilter.GetComponent<AudioSource>().volume <= 0f)
+                filter.GetComponent<AudioSource>().volume = filter.GetComponent<AudioSource>().volume - 0.35f * Time.deltaTime;
+                if (filter.GetComponent<AudioSource>().volume <= 0f)
                 {
-                    audioLowPassFilter.GetComponent<AudioSource>().mute = true;
+                    filter.GetComponent<AudioSource>().mute = true;
                 }
             }
             return;
         }
         else
         {
-            AudioLowPassFilter[] audioLowPassFilterArray1 = this.aud;
-            for (int j = 0; j < (int)audioLowPassFilterArray1.Length; j++)
+            AudioLowPassFilter[] filters = this.aud;
+            for (int j = 0; j < filters.Length; j++)
             {
-                AudioLowPassFilter audioLowPassFilter1 = audioLowPassFilterArray1[j];
-                audioLowPassFilter1.GetComponent<AudioSource>().volume = audioLowPassFilter1.GetComponent<AudioSource>().volume + 0.35f * Time.deltaTime;
-                if (audioLowPassFilter1.GetComponent<AudioSource>().volume > 0f)
+                AudioLowPassFilter filter = filters[j];
+                filter.GetComponent<AudioSource>().volume = filter.GetComponent<AudioSource>().volume + 0.35f * Time.deltaTime;
+                if (filter.GetComponent<AudioSource>().volume > 0f)
                 {
-                    audioLowPassFilter1.GetComponent<AudioSource>().mute = false;
+                    filter.GetComponent<AudioSource>().mute = false;
                 }
             }
             return;
@@ -83,12 +83,12 @@ public class HeightAudio : MonoBehaviour
         }
         if ((double)this.dist > 20)
         {
-            AudioLowPassFilter[] audioLowPassFilterArray = this.aud;
-            for (int i = 0; i < (int)audioLowPassFilterArray.Length; i++)
+            AudioLowPassFilter[] filters = this.aud;
+            for (int i = 0; i < filters.Length; i++)
             {
-                AudioLowPassFilter audioLowPassFilter = audioLowPassFilterArray[i];
-                audioLowPassFilter.enabled = true;
-                audioLowPassFilter.GetComponent<AudioSource>().volume = 0f;
+                AudioLowPassFilter filter = filters[i];
+                filter.enabled = true;
+                filter.GetComponent<AudioSource>().volume = 0f;
             }
         }
     }

@@ -37,7 +37,7 @@ public class Images : MonoBehaviour
     public void Next()
     {
         // Wraps to 0 after the last entry of stay: with three entries the index goes 0, 1, 2, 0.
-        if (this.currentImage >= (int)this.stay.Length - 1)
+        if (this.currentImage >= this.stay.Length - 1)
         {
             this.currentImage = 0;
             return;
@@ -55,11 +55,11 @@ public class Images : MonoBehaviour
         {
             return;
         }
-        float single = Time.time * this.framesPerSecond;
+        float frame = Time.time * this.framesPerSecond;
         // Example: at 2.35 seconds and 10 fps with 8 frames, 23.5 mod 8 gives 7.5, which is
         // truncated to frame 7.
-        single = single % (float)((int)this.frames.Length);
-        base.GetComponent<Renderer>().materials[this.ind].mainTexture = this.frames[(int)single];
+        frame = frame % (float)this.frames.Length;
+        base.GetComponent<Renderer>().materials[this.ind].mainTexture = this.frames[(int)frame];
         base.GetComponent<Renderer>().materials[this.ind].mainTextureOffset = new Vector2(UnityEngine.Random.value, UnityEngine.Random.value);
     }
 }
