@@ -56,8 +56,8 @@ public class Arcade : MonoBehaviour
 
     private LightManager lightManager;
 
-    private Vector3 l = Vector3.zero;
-    private Vector3 r = Vector3.zero;
+    private Vector3 leftButtonPos = Vector3.zero;
+    private Vector3 rightButtonPos = Vector3.zero;
     public TextMesh yourScore;
 
     private int diffi = 1;
@@ -86,7 +86,7 @@ public class Arcade : MonoBehaviour
     private Vector3 forward;
     private int isup;
     public GameObject endText;
-    private string newTemp;
+    private string newScoreEntry;
     private bool skip;
     public string[] arcadeTimes;
     public string[] userNames;
@@ -193,8 +193,7 @@ public class Arcade : MonoBehaviour
 
     public void SpawnTrees() //This function spawns trees
     {
-        GameObject bla = GameObject.Find("TreeHolder");
-        Destroy(bla);
+        Destroy(GameObject.Find("TreeHolder"));
         treeHolder = new GameObject("TreeHolder");
         for (int z = 0; z < treeCount; z++)
         {
@@ -384,39 +383,39 @@ public class Arcade : MonoBehaviour
     }
     private void Joy()
     {
-        Vector3 bla = Vector3.zero;
+        Vector3 stickAngles = Vector3.zero;
         if (GetAxis("Horizontal") < -0.5 || Input.GetAxis("HMove") > .01f)
         {
-            bla.z = -15;
+            stickAngles.z = -15;
         }
         else if (GetAxis("Horizontal") > 0.5 || Input.GetAxis("HMove") < -.01f)
         {
-            bla.z = 15;
+            stickAngles.z = 15;
         }
         if (GetAxis("Vertical") < -0.51 || Input.GetAxis("VMove") > 0.1f)
         {
-            bla.x = -25;
+            stickAngles.x = -25;
         }
         else if (GetAxis("Vertical") > 0.5 || Input.GetAxis("VMove") < -0.1f)
         {
-            bla.x = 25;
+            stickAngles.x = 25;
         }
         if (Mathf.Abs(GetAxis("Horizontal")) < .1f && Mathf.Abs(GetAxis("Vertical")) < .1f && Input.GetAxis("VMove") == 0 && Input.GetAxis("HMove") == 0)
         {
-            bla = Vector3.zero;
+            stickAngles = Vector3.zero;
         }
-        bla.y = 0;
-        joyStick.localEulerAngles = bla;
+        stickAngles.y = 0;
+        joyStick.localEulerAngles = stickAngles;
         if (GetKey("Zoom") || Input.GetAxis("LeftT") > 0.1f)
         {
-            r.y = -0.005f;
+            rightButtonPos.y = -0.005f;
         }
         else
         {
-            r.y = 0;
+            rightButtonPos.y = 0;
         }
-        leftButton.localPosition = l;
-        rightButton.localPosition = r;
+        leftButton.localPosition = leftButtonPos;
+        rightButton.localPosition = rightButtonPos;
     }
     private void ButtonInput()
     {
@@ -568,14 +567,14 @@ public class Arcade : MonoBehaviour
             highScore = cunt;
             if (sec < 10)
             {
-                newTemp = ArcadeInput.nameText + " ---- " + mi + ":0" + sec;
+                newScoreEntry = ArcadeInput.nameText + " ---- " + mi + ":0" + sec;
             }
             else
             {
-                newTemp = ArcadeInput.nameText + " ---- " + mi + ":" + sec;
+                newScoreEntry = ArcadeInput.nameText + " ---- " + mi + ":" + sec;
             }
         }
-        thisText.text = highscoretable + "\n" + newTemp;
+        thisText.text = highscoretable + "\n" + newScoreEntry;
         thisText.text = thisText.text.Replace("NEWLINE", "\n");
         thisText.color = Color.white;
         yourScore.text = "The King was Defeated!";
@@ -630,18 +629,18 @@ public class Arcade : MonoBehaviour
     IEnumerator ResetL()
     {
         yield return new WaitForSeconds(0.1f);
-        l.y = 0;
+        leftButtonPos.y = 0;
     }
     private void Shoot()
     {
         canIdle = Time.time + 2f;
         StopCoroutine("ResetL");
-        l.y = -0.005f;
+        leftButtonPos.y = -0.005f;
         StartCoroutine("ResetL");
         if (Time.time > canShoot)
         {
             StopCoroutine("ResetL");
-            l.y = -0.005f;
+            leftButtonPos.y = -0.005f;
             StartCoroutine("ResetL");
             RaycastHit hit;
             float rad = 0.15f;

@@ -24,7 +24,7 @@ public string myName;
 public Collider subway;
 public bool engineAudioOff;
 public bool engineAudioOn;
-private float d;
+private float enterTime;
 
 	// Use this for initialization
 	void Start ()
@@ -165,7 +165,7 @@ private float d;
     {
         if (other.transform.name == "_Player" || other.transform.name == "Debug")
         {
-            d = Time.time;
+            enterTime = Time.time;
             if (engineAudioOn)
             {
                 fps.engineSounds.transform.parent.SendMessage("DelayTurnOn");

@@ -27,8 +27,8 @@ public class ShooterSpot : MonoBehaviour
             return;
         }
 
-        Vector3 myRay = thisTransform.TransformDirection(Vector3.forward);
-        if (Physics.SphereCast(thisTransform.position, rad, myRay, out hit, distance, LayerMaskHelper.EverythingBut(layerMask, 1, 29)))
+        Vector3 forward = thisTransform.TransformDirection(Vector3.forward);
+        if (Physics.SphereCast(thisTransform.position, rad, forward, out hit, distance, LayerMaskHelper.EverythingBut(layerMask, 1, 29)))
         {
 			if (hit.transform.name == "_Player" && playerLife.dontHit == false)
             {
