@@ -13,7 +13,7 @@ public class CleanRobot : MonoBehaviour {
 
 	// private members
 	float m_timer;
-	Vector3 t;
+	Vector3 rayOrigin;
 	
 	void Awake(){
 		transform.name = "Enemy";
@@ -29,11 +29,11 @@ public class CleanRobot : MonoBehaviour {
 
 	void Update () {
 		
-		t = transform.position;
-		t += Vector3.up; //raise the ray's origin
+		rayOrigin = transform.position;
+		rayOrigin += Vector3.up; //raise the ray's origin
 		if (m_timer <= 0.0f)
 		{
-			var ray = new Ray (t, Vector3.down);
+			var ray = new Ray (rayOrigin, Vector3.down);
 			if (Physics.Raycast(ray, out hit, 5, LayerMaskHelper.OnlyIncluding(0, 4)))
 			{
 				if(hit.transform.root.name.CompareTo ("_Subway") == 0){

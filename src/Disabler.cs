@@ -169,8 +169,8 @@ public class Disabler : MonoBehaviour
 		}
 		for (int i = 0; i < this.cameras.Length; i++)
 		{
-			GameObject o = this.cameras[i];
-			if ((o.transform.position - this.theThing.position).sqrMagnitude < 2500f && o.GetComponent<Camera>().enabled)
+			GameObject cameraObject = this.cameras[i];
+			if ((cameraObject.transform.position - this.theThing.position).sqrMagnitude < 2500f && cameraObject.GetComponent<Camera>().enabled)
 			{
 				this.nearCamera = true;
 				break;

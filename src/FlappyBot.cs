@@ -97,9 +97,9 @@ deadText.text = "Game Over\n";
 GetComponent<Rigidbody>().velocity = Vector3.zero;
 Instantiate(explosion, center.position, Quaternion.identity);
 
-foreach(MeshRenderer kk in transform.GetComponentsInChildren<MeshRenderer>())
+foreach(MeshRenderer rend in transform.GetComponentsInChildren<MeshRenderer>())
 {
-kk.enabled = false;
+rend.enabled = false;
 }
 
 if(score>PlayerPrefs.GetInt("FlappyBotScore"))

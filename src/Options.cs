@@ -201,17 +201,17 @@ public class Options : MonoBehaviour {
 		{
 			if(!cInput.GetKey("Zoom") && Input.GetAxis("LeftT") <= 0.1f || !player.StateEnabled("Zoom"))
 			{
-				float aspect = OptionsMenu.hFOV * Mathf.Deg2Rad;
-				float fov2 = 2.0f * Mathf.Atan(Mathf.Tan(aspect/2.0f) * Screen.height / Screen.width);
-				camFov = Mathf.Rad2Deg*fov2;
+				float hFovRad = OptionsMenu.hFOV * Mathf.Deg2Rad;
+				float vFovRad = 2.0f * Mathf.Atan(Mathf.Tan(hFovRad/2.0f) * Screen.height / Screen.width);
+				camFov = Mathf.Rad2Deg*vFovRad;
 				camFov = Mathf.Round(camFov);
 				cam.RenderingFieldOfView = camFov;
 			}
 			else
 			{
-				float aspect = OptionsMenu.hFOV * Mathf.Deg2Rad;
-				float fov2 = 2.0f * Mathf.Atan(Mathf.Tan(aspect/2.0f) * Screen.height / Screen.width);
-				camFov = Mathf.Rad2Deg*fov2;
+				float hFovRad = OptionsMenu.hFOV * Mathf.Deg2Rad;
+				float vFovRad = 2.0f * Mathf.Atan(Mathf.Tan(hFovRad/2.0f) * Screen.height / Screen.width);
+				camFov = Mathf.Rad2Deg*vFovRad;
 				camFov = Mathf.Round(camFov);
 				cam.RenderingFieldOfView = camFov/2.0f;
 			}

@@ -64,15 +64,15 @@ public class PodSpawner : MonoBehaviour {
 		if (m_timer <= 0.0f) {
 			// At difficulty 2 the test is sqrMagnitude > 5625, i.e. the player is more than 75
 			// units away.
-			if(NearPlayer() > maxDist * maxDist && Random.value < 0.25f) {
+			if(SqrDistanceToPlayer() > maxDist * maxDist && Random.value < 0.25f) {
 				// Unity treats a destroyed object as null, so a new spawn is allowed once the
 				// tracked enemy is destroyed.
 				if(spawnedEnemy == null) {
 					if(Random.value < 0.6f) {
-						spawnedEnemy = (GameObject)Instantiate(enemyPrefab, transform.position, Quaternion.identity);
+						spawnedEnemy = Instantiate(enemyPrefab, transform.position, Quaternion.identity);
 					}
 					else {
-						spawnedEnemy = (GameObject)Instantiate(enemyPrefab2, transform.position, Quaternion.identity);
+						spawnedEnemy = Instantiate(enemyPrefab2, transform.position, Quaternion.identity);
 					}
 					
 					spawnedEnemy.SendMessage("MakePodEnemy", SendMessageOptions.DontRequireReceiver);
@@ -105,7 +105,7 @@ public class PodSpawner : MonoBehaviour {
 		}
 	}
 	
-	float NearPlayer() {
+	float SqrDistanceToPlayer() {
 		return (transform.position - player.position).sqrMagnitude;
 	}
 }

@@ -38,8 +38,8 @@ public class SpookyMask : MonoBehaviour
 
         if (!atTarget)
         {
-            Vector3 real = (transform.position) - target.position;
-            if (real.sqrMagnitude <= 2.25f)
+            Vector3 toTarget = (transform.position) - target.position;
+            if (toTarget.sqrMagnitude <= 2.25f)
             {
                 agent.enabled = false;
                 atTarget = true;
@@ -53,9 +53,9 @@ public class SpookyMask : MonoBehaviour
         if (!atTarget)
         {
 
-            Vector3 rot = (player.position - looker.position);
-			rot.x = rot.z = 0f;
-            looker.LookAt(player.position - rot);
+            Vector3 verticalOffset = (player.position - looker.position);
+			verticalOffset.x = verticalOffset.z = 0f;
+            looker.LookAt(player.position - verticalOffset);
 
             if (canGo || forceGo)
             {
@@ -89,9 +89,9 @@ public class SpookyMask : MonoBehaviour
         {
             agent.transform.position = target.position + new Vector3(0.1f, 1.5f, 0f);
             looker.transform.localPosition = new Vector3(0f, 0.125f, 0f);
-            Vector3 rot = (player.position - looker.position);
-			rot.x = rot.z = 0f;
-            looker.LookAt(player.position - rot);
+            Vector3 verticalOffset = (player.position - looker.position);
+			verticalOffset.x = verticalOffset.z = 0f;
+            looker.LookAt(player.position - verticalOffset);
         }
 
 
