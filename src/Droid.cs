@@ -39,7 +39,7 @@ public class Droid : MonoBehaviour
 	public AudioSource myAudio2;
 	public AudioClip bloop;
 	private Vector3 _realHomePos;
-	private Vector3 defL;
+	private Vector3 defaultLocalPos;
 	public AudioClip[] sounds;
 	public bool debugRobot;
 	private bool isHit;
@@ -68,7 +68,7 @@ public class Droid : MonoBehaviour
 		}
 		this.myAudio = base.GetComponent<AudioSource>();
 		this.myAudio2 = base.transform.FindChild("Head").GetComponent<AudioSource>();
-		this.defL = base.transform.localPosition;
+		this.defaultLocalPos = base.transform.localPosition;
 	}
 	private void Resume()
 	{
@@ -85,12 +85,12 @@ public class Droid : MonoBehaviour
 		}
 		if (this.isBlowing)
 		{
-			Vector3 a = this.defL + UnityEngine.Random.insideUnitSphere * 0.1f;
-			a.y = this.defL.y;
-			base.transform.localPosition = a;
-			Vector3 b = this.player.position - base.transform.position;
-			b.x = (b.z = 0f);
-			base.transform.LookAt(this.player.position - b);
+			Vector3 shakePos = this.defaultLocalPos + UnityEngine.Random.insideUnitSphere * 0.1f;
+			shakePos.y = this.defaultLocalPos.y;
+			base.transform.localPosition = shakePos;
+			Vector3 heightOffset = this.player.position - base.transform.position;
+			heightOffset.x = (heightOffset.z = 0f);
+			base.transform.LookAt(this.player.position - heightOffset);
 		}
 		if (this.playerLife.dontHit)
 		{
@@ -258,9 +258,9 @@ public class Droid : MonoBehaviour
 		{
 			this.moveSpeed = 15f;
 		}
-		Vector3 vector = this.player.position + UnityEngine.Random.insideUnitSphere;
-		vector.y = this.player.position.y;
-		this.nav.destination = vector;
+		Vector3 chasePos = this.player.position + UnityEngine.Random.insideUnitSphere;
+		chasePos.y = this.player.position.y;
+		this.nav.destination = chasePos;
 		this.dist = (base.transform.position - this.player.position).sqrMagnitude;
 		this.eye.LookAt(this.player);
 		if (this.dist <= this.destructRange * this.destructRange || (this.dist <= this.destructRange * this.destructRange && this.canBlow && this.canSee))

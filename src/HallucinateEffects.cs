@@ -74,7 +74,7 @@ public class HallucinateEffects : MonoBehaviour
             this.rain.SetActive(false);
         }
         // Example: 300 seconds in this session plus a timePlayed of 900 gives 20 minutes.
-        this.CrazyCheck((Time.timeSinceLevelLoad + (float)this.save.timePlayed) / 60f);
+        this.CrazyCheck((Time.timeSinceLevelLoad + this.save.timePlayed) / 60f);
         // The emission rate is written only when the target value changes.
         if (this.dust.emissionRate != this.defDust + this.dustMod)
         {
@@ -85,7 +85,7 @@ public class HallucinateEffects : MonoBehaviour
         if (this.auxCount != 8)
         {
             this.auxCount = 0;
-            for (int i = 0; i < (int)this.save.auxThing.Length; i++)
+            for (int i = 0; i < this.save.auxThing.Length; i++)
             {
                 if (this.save.auxThing[i])
                 {
@@ -117,11 +117,11 @@ public class HallucinateEffects : MonoBehaviour
         this.lotus.SetActive(true);
     }
 
-    private void CrazyCheck(float num)
+    private void CrazyCheck(float minutesPlayed)
     {
         // When SaveHelper.mask is at least 16 and goneCrazy is set, the high level applies
         // whatever the time.
-        if (SaveHelper.mask >= 16 && this.save.goneCrazy == (byte)1 && !this.playerLife.isBlack)
+        if (SaveHelper.mask >= 16 && this.save.goneCrazy == 1 && !this.playerLife.isBlack)
         {
             if (this.curLevel < 2)
             {
@@ -129,23 +129,23 @@ public class HallucinateEffects : MonoBehaviour
             }
             return;
         }
-        else if (num > this.max)
+        else if (minutesPlayed > this.max)
         {
-            if (this.save.goneCrazy == (byte)1 && !this.playerLife.isBlack && this.curLevel < 2)
+            if (this.save.goneCrazy == 1 && !this.playerLife.isBlack && this.curLevel < 2)
             {
                 this.HighCrazy();
             }
             return;
         }
-        else if (num > this.mid)
+        else if (minutesPlayed > this.mid)
         {
-            if (this.save.goneCrazy == (byte)1 && !this.playerLife.isBlack && this.curLevel < 1)
+            if (this.save.goneCrazy == 1 && !this.playerLife.isBlack && this.curLevel < 1)
             {
                 this.MidCrazy();
             }
             return;
         }
-        else if (num > this.min && this.curLevel < 0)
+        else if (minutesPlayed > this.min && this.curLevel < 0)
         {
             this.LowCrazy();
         }
@@ -198,10 +198,10 @@ public class HallucinateEffects : MonoBehaviour
     private void HighCrazy()
     {
         this.lotus.SetActive(true);
-        GameObject[] gameObjectArray = this.cameras;
-        for (int i = 0; i < (int)gameObjectArray.Length; i++)
+        GameObject[] terminalCameras = this.cameras;
+        for (int i = 0; i < terminalCameras.Length; i++)
         {
-            gameObjectArray[i].GetComponent<GlitchEffect>().enabled = true;
+            terminalCameras[i].GetComponent<GlitchEffect>().enabled = true;
         }
         this.cameras2[0].GetComponent<GlitchEffect>().enabled = true;
         this.cameras2[1].GetComponent<GlitchEffect>().enabled = true;

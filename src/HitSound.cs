@@ -73,7 +73,7 @@ public class HitSound : MonoBehaviour
         // seconds after load make no sound.
         if ((double)other.relativeVelocity.magnitude > (double)this.maxThresh && (double)Time.timeSinceLevelLoad > 5)
         {
-            base.GetComponent<AudioSource>().clip = this.randAudio[UnityEngine.Random.Range(0, (int)this.randAudio.Length)];
+            base.GetComponent<AudioSource>().clip = this.randAudio[UnityEngine.Random.Range(0, this.randAudio.Length)];
             // Pitch varies between 0.8 and 1.1 each time.
             base.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.8f, 1.1f);
             base.GetComponent<AudioSource>().Play();
@@ -91,7 +91,7 @@ public class HitSound : MonoBehaviour
         {
             base.GetComponent<AudioSource>().Stop();
         }
-        base.GetComponent<AudioSource>().clip = this.randAudio[UnityEngine.Random.Range(0, (int)this.randAudio.Length)];
+        base.GetComponent<AudioSource>().clip = this.randAudio[UnityEngine.Random.Range(0, this.randAudio.Length)];
         base.GetComponent<AudioSource>().Play();
         base.CancelInvoke("TurnOffSound");
         // One second after the clip ends, playback is stopped by toggling the source off and on;

@@ -207,13 +207,13 @@ public class InventoryManager : MonoBehaviour {
 	}
 	
 	public int CheckLength(){
-		int temp = -1;
+		int lastIndex = -1;
 		for(int i = 0; i < current.Length; i++){
 			if(current[i].posi < 90){
-				temp += 1;
+				lastIndex += 1;
 			}
 		}
-		return temp;
+		return lastIndex;
 	}
 	
 	void CheckPos() {

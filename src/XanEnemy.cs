@@ -9,7 +9,7 @@ public float shotRate = 0.5f;
 public bool spawnAnother = true;
 
 public GameObject explosion;
-private float d;
+private float pathProgress;
 public Vector3[] pth;
 public Camera cam;
 private bool derp;
@@ -79,8 +79,8 @@ void Update ()
 	derp = true;
 	}
 
-	if(d >= 1) d = 0;
-	iTween.PutOnPath(tracker, pth, d+=(speed*Time.deltaTime));
+	if(pathProgress >= 1) pathProgress = 0;
+	iTween.PutOnPath(tracker, pth, pathProgress+=(speed*Time.deltaTime));
 	
 	newPosition = Vector3.Lerp(this.transform.localPosition, tracker.transform.position, (speed*100) * Time.deltaTime);
 	
@@ -130,21 +130,20 @@ void KillMe ()
 	exp.GetComponent<Rigidbody>().useGravity = false;
 	exp.GetComponent<Rigidbody>().AddForce(Vector3.right *(-40 * 50));
 	Xanadius.enemiesKilled+=1;
-	float f = 0.1f * float.Parse(diffi.ToString());
-	if(Random.value<f)
+	float spawnChance = 0.1f * float.Parse(diffi.ToString());
+	if(Random.value<spawnChance)
 	{
 		if(spawnAnother)
 		{
-		GameObject g = Instantiate(enemy);
-		g.GetComponent<XanEnemy>().spawnAnother = false;
+		GameObject newEnemy = Instantiate(enemy);
+		newEnemy.GetComponent<XanEnemy>().spawnAnother = false;
 		print ("spawning new");
 		}else
 		print ("want to spawn but can't");
 	}
 	if(!spawnAnother)
 	{
-	float v = Random.value;
-	if(v<0.5f)
+	if(Random.value<0.5f)
 	{
 	Destroy(this.gameObject, 1);
 	}

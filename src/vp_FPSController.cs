@@ -277,14 +277,14 @@ public class vp_FPSController : vp_Component
 					val *= 1.2f;
 				}
 				else
-					val *= (float)MotorSlopeSpeedDown;
+					val *= MotorSlopeSpeedDown;
 			}
 			else
 			{
 				if (MotorSlopeSpeedUp == 1)
 					val *= 1.2f;
 				else
-					val *= (float)MotorSlopeSpeedUp;
+					val *= MotorSlopeSpeedUp;
 			}
 		}
 		return val;
@@ -329,9 +329,9 @@ public class vp_FPSController : vp_Component
 //工作方式function -> 當碰到可以碰撞或碰觸的物體時 (必須附有collider) -> 當正在移動的物體碰撞到CD判定，觸發，然後action
 	protected void OnControllerColliderHit(ControllerColliderHit hit)
 	{
-		string cc = hit.transform.name;
+		string hitName = hit.transform.name;
 
-		if(cc.CompareTo("FanModel") == 0 || cc.CompareTo("Field") == 0 )
+		if(hitName.CompareTo("FanModel") == 0 || hitName.CompareTo("Field") == 0 )
 		{
 			if(stime >= 0.5f)
 			{
@@ -348,7 +348,7 @@ public class vp_FPSController : vp_Component
 			}
 		}
 
-		if(cc.CompareTo("Vent") == 0)
+		if(hitName.CompareTo("Vent") == 0)
 		{
 			if (!areOff) {
 				VentTrigger.isInVent = true;
@@ -365,12 +365,12 @@ public class vp_FPSController : vp_Component
 				}
 			}
 
-		if(cc.CompareTo("EngineFloor") == 0 && playerr.engineSounds.volume <= 0 )
+		if(hitName.CompareTo("EngineFloor") == 0 && playerr.engineSounds.volume <= 0 )
 		{
 			playerr.engineSounds.transform.parent.SendMessage ("TurnOn");
 		}
 		
-		if(cc.CompareTo("KillPlane") == 0)
+		if(hitName.CompareTo("KillPlane") == 0)
 		{
 			if(!myLife.dontHit)
 			{
@@ -383,7 +383,7 @@ public class vp_FPSController : vp_Component
 				myLife.Hit(-90,true);	
 			}
 		}
-		if(cc.CompareTo("LockerT") == 0)
+		if(hitName.CompareTo("LockerT") == 0)
 		{
 			m_Controller.radius = 0.3f;
 		}else if(!floating)
