@@ -164,7 +164,7 @@ public class GrateMove : MonoBehaviour
     private void Update()
     {
         // For the first four seconds after load the object updates regardless of visibility.
-        if ((double)Time.timeSinceLevelLoad > 4 && !this.go && this.checkGo)
+        if (Time.timeSinceLevelLoad > 4 && !this.go && this.checkGo)
         {
             return;
         }

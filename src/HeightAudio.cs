@@ -73,7 +73,7 @@ public class HeightAudio : MonoBehaviour
         // also enables the filters and sets the volume to zero at once instead of fading.
         this.dist = this.thisTransform.position.y - this.player.position.y;
         this.dist = Mathf.Abs(this.dist);
-        if ((double)this.dist > 10)
+        if (this.dist > 10)
         {
             this.near = false;
         }
@@ -81,7 +81,7 @@ public class HeightAudio : MonoBehaviour
         {
             this.near = true;
         }
-        if ((double)this.dist > 20)
+        if (this.dist > 20)
         {
             AudioLowPassFilter[] filters = this.aud;
             for (int i = 0; i < filters.Length; i++)

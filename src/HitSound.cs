@@ -71,7 +71,7 @@ public class HitSound : MonoBehaviour
     {
         // Impacts count only above maxThresh relative speed, and collisions in the first five
         // seconds after load make no sound.
-        if ((double)other.relativeVelocity.magnitude > (double)this.maxThresh && (double)Time.timeSinceLevelLoad > 5)
+        if (other.relativeVelocity.magnitude > this.maxThresh && Time.timeSinceLevelLoad > 5)
         {
             base.GetComponent<AudioSource>().clip = this.randAudio[UnityEngine.Random.Range(0, this.randAudio.Length)];
             // Pitch varies between 0.8 and 1.1 each time.

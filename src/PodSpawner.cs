@@ -69,10 +69,10 @@ public class PodSpawner : MonoBehaviour {
 				// tracked enemy is destroyed.
 				if(spawnedEnemy == null) {
 					if(Random.value < 0.6f) {
-						spawnedEnemy = Instantiate(enemyPrefab, transform.position, Quaternion.identity);
+						spawnedEnemy = (GameObject)Instantiate(enemyPrefab, transform.position, Quaternion.identity);
 					}
 					else {
-						spawnedEnemy = Instantiate(enemyPrefab2, transform.position, Quaternion.identity);
+						spawnedEnemy = (GameObject)Instantiate(enemyPrefab2, transform.position, Quaternion.identity);
 					}
 					
 					spawnedEnemy.SendMessage("MakePodEnemy", SendMessageOptions.DontRequireReceiver);

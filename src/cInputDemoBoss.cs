@@ -36,18 +36,18 @@ public class cInputDemoBoss : MonoBehaviour {
 		// bulletTimer starts at zero, so the first volley comes once Time.time passes 1.5.
 		if (Time.time > bulletTimer + 1.5f)
 		{
-		GameObject bullet = Instantiate(bulletPrefab, transform.position, Quaternion.identity);
+		GameObject bullet = (GameObject) Instantiate(bulletPrefab, transform.position, Quaternion.identity);
 		bullet.transform.LookAt(playerTransform);
 		bullet.tag = "Enemy";
 		
 		// The second and third shots aim at points ten units to the player's left and right along
 		// world x, which spreads the volley.
-		bullet = Instantiate(bulletPrefab, transform.position, Quaternion.identity);
+		bullet = (GameObject) Instantiate(bulletPrefab, transform.position, Quaternion.identity);
 		Vector3 pos = new Vector3(playerTransform.position.x-10.0f, playerTransform.position.y, playerTransform.position.z);
 		bullet.transform.LookAt(pos);
 		bullet.tag = "Enemy";
 		
-		bullet = Instantiate(bulletPrefab, transform.position, Quaternion.identity);
+		bullet = (GameObject) Instantiate(bulletPrefab, transform.position, Quaternion.identity);
 		pos = new Vector3(playerTransform.position.x+10.0f, playerTransform.position.y, playerTransform.position.z);
 		bullet.transform.LookAt(pos);
 		bullet.tag = "Enemy";

@@ -128,7 +128,7 @@ public class vp_FPSShooter : vp_Component
 		
 		if(MuzzleFlashPrefab != null)
 		{
-			m_MuzzleFlash = GameObject.Instantiate(MuzzleFlashPrefab, m_Camera.transform.position, m_Camera.transform.rotation);
+			m_MuzzleFlash = (GameObject)GameObject.Instantiate(MuzzleFlashPrefab, m_Camera.transform.position, m_Camera.transform.rotation);
 			m_MuzzleFlash.name = transform.name + "MuzzleFlash";
 			// Parenting to the camera makes MuzzleFlashPosition in Refresh a camera-local offset.
 			m_MuzzleFlash.transform.parent = m_Camera.transform;
@@ -237,7 +237,7 @@ public class vp_FPSShooter : vp_Component
                 // camera.
                 if (transform.name.CompareTo("2Shotgun") == 0)
                 {
-                    p = GameObject.Instantiate(ProjectilePrefab, m_Camera.transform.position, m_Camera.transform.rotation);
+                    p = (GameObject)GameObject.Instantiate(ProjectilePrefab, m_Camera.transform.position, m_Camera.transform.rotation);
                 }
                 else if (Physics.Raycast(ray, out hit, 1000, LayerMaskHelper.EverythingBut(2, 11)))
                 {
@@ -245,12 +245,12 @@ public class vp_FPSShooter : vp_Component
                     // For a hit beyond 5 units, the shot spawns at bPointer and is rotated to face
                     // the hit point.
                     if (hit.distance > 5)
-                        p = GameObject.Instantiate(ProjectilePrefab, pos, Quaternion.LookRotation(hit.point - pos));
+                        p = (GameObject)GameObject.Instantiate(ProjectilePrefab, pos, Quaternion.LookRotation(hit.point - pos));
                     else
                     {
                         // For close hits, the shot spawns at the camera instead, because aiming
                         // from the offset spawn point would miss the point under the crosshair.
-                        p = GameObject.Instantiate(ProjectilePrefab, m_Camera.transform.position, m_Camera.transform.rotation);
+                        p = (GameObject)GameObject.Instantiate(ProjectilePrefab, m_Camera.transform.position, m_Camera.transform.rotation);
 
                         p.GetComponentInChildren<LaserBeam>().enabled = false;
                         p.GetComponent<vp_Bullet>().accurate = true;
@@ -265,7 +265,7 @@ public class vp_FPSShooter : vp_Component
                 {
                     // With no hit within 1000 units, the shot leaves the spawn point parallel to
                     // the camera's view.
-                    p = GameObject.Instantiate(ProjectilePrefab, pos, m_Camera.transform.rotation);
+                    p = (GameObject)GameObject.Instantiate(ProjectilePrefab, pos, m_Camera.transform.rotation);
                 }
 				
 				p.transform.localScale = new Vector3(ProjectileScale, ProjectileScale, ProjectileScale);
@@ -338,10 +338,10 @@ public class vp_FPSShooter : vp_Component
                 {
 
                     if (hit.distance > 5)
-                        p = GameObject.Instantiate(ProjectilePrefab2, pos, Quaternion.LookRotation(hit.point - pos));
+                        p = (GameObject)GameObject.Instantiate(ProjectilePrefab2, pos, Quaternion.LookRotation(hit.point - pos));
                     else
                     {
-                        p = GameObject.Instantiate(ProjectilePrefab2, m_Camera.transform.position, m_Camera.transform.rotation);
+                        p = (GameObject)GameObject.Instantiate(ProjectilePrefab2, m_Camera.transform.position, m_Camera.transform.rotation);
 
                         p.GetComponentInChildren<LaserBeam>().enabled = false;
                         p.GetComponent<vp_Bullet>().accurate = true;
@@ -352,7 +352,7 @@ public class vp_FPSShooter : vp_Component
                 }
                 else
                 {
-                    p = GameObject.Instantiate(ProjectilePrefab2, pos, m_Camera.transform.rotation);
+                    p = (GameObject)GameObject.Instantiate(ProjectilePrefab2, pos, m_Camera.transform.rotation);
                 }
 
                 p.transform.localScale = new Vector3(ProjectileScale, ProjectileScale, ProjectileScale);
@@ -470,7 +470,7 @@ public class vp_FPSShooter : vp_Component
 		GameObject shell = null;
 		
 		// The shell appears at ShellEjectPosition, converted from camera-local to world space.
-		shell = GameObject.Instantiate(ShellPrefab, m_Camera.transform.position + m_Camera.transform.TransformDirection(ShellEjectPosition), m_Camera.transform.rotation);
+		shell = (GameObject)GameObject.Instantiate(ShellPrefab, m_Camera.transform.position + m_Camera.transform.TransformDirection(ShellEjectPosition), m_Camera.transform.rotation);
 		shell.transform.localScale = new Vector3(ShellScale, ShellScale, ShellScale);
 
 		// Puts the shell on layer 29.
